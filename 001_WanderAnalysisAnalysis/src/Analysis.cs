@@ -1,4 +1,3 @@
-using MathUtils;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -99,8 +98,8 @@ namespace WanderAnalysis.Analysis
         /// <summary>
         /// 快速模式参数存储对象
         /// </summary>
-        private StructForSave _primaryDataStuct = null;
-        private StructForSave _secondaryDataStuct = null;
+        private StructForSave _primaryDataStuct;
+        private StructForSave _secondaryDataStuct;
 
         /// <summary>
         /// Primary与Secondary数据是否能正常分析完成
@@ -1358,6 +1357,7 @@ namespace WanderAnalysis.Analysis
 
                         if (fMTie - yMaxData >= 0)//如果此时计算的mtie值已经大于等于yMaxData，可以循环结束了
                         {
+                            ++i;
                             break;
                         }
                     }
@@ -1696,6 +1696,7 @@ namespace WanderAnalysis.Analysis
                         }
                         if ((fMTie - yMaxData) >= 0)
                         {
+                            ++i;
                             break;
                         }
                     }

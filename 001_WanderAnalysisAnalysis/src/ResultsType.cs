@@ -7,7 +7,7 @@ namespace WanderAnalysis.Analysis
     /// </summary>
     public enum ResultsType
     {
-        Format1 = 0
+        TIE = 0
     }
 
     public delegate void ReceiveDataEventHandler(PointF[] primaryMTIEData, PointF[] primaryTDEVData, PointF[] secondaryMTIEData, PointF[] secondaryTDEVData);

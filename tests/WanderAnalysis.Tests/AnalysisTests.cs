@@ -1,0 +1,276 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading;
+using NUnit.Framework;
+using WanderAnalysis.Analysis;
+
+namespace WanderAnalysis.Tests
+{
+    /// <summary>
+    /// The analysis algorithms, driven as the MTIE/TDEV page drives them.
+    /// </summary>
+    [TestFixture]
+    public class AnalysisTests
+    {
+        /// <summary>
+        /// Collects what an Analysis run hands out through ReceiveData until ReceiveEnd.
+        /// </summary>
+        private class Run
+        {
+            public readonly List<PointF> PrimaryMTIE = new List<PointF>();
+            public readonly List<PointF> PrimaryTDEV = new List<PointF>();
+            public readonly List<PointF> SecondaryMTIE = new List<PointF>();
+            public readonly List<PointF> SecondaryTDEV = new List<PointF>();
+            public int Batches;
+            public readonly ManualResetEvent Ended = new ManualResetEvent(false);
+            public readonly global::WanderAnalysis.Analysis.Analysis Analysis = new global::WanderAnalysis.Analysis.Analysis();
+
+            public Run()
+            {
+                Analysis.ReceiveData += delegate(PointF[] pm, PointF[] pt, PointF[] sm, PointF[] st)
+                {
+                    lock (this)
+                    {
+                        Batches++;
+                        PrimaryMTIE.AddRange(pm);
+                        PrimaryTDEV.AddRange(pt);
+                        SecondaryMTIE.AddRange(sm);
+                        SecondaryTDEV.AddRange(st);
+                    }
+                };
+                Analysis.ReceiveEnd += delegate { Ended.Set(); };
+            }
+
+            public int MTIECount
+            {
+                get { lock (this) { return PrimaryMTIE.Count; } }
+            }
+
+            public void WaitEnd()
+            {
+                Assert.IsTrue(Ended.WaitOne(120000), "the run did not end");
+            }
+        }
+
+        /// <summary>
+        /// The observation windows the MTIE/TDEV page builds: 1, then 2, 3, 5, 8, 10 times each decade below count.
+        /// </summary>
+        private static int[] Windows(int count)
+        {
+            List<int> list = new List<int> { 1 };
+            for (int decade = 1; ; decade *= 10)
+            {
+                foreach (int f in new[] { 2, 3, 5, 8, 10 })
+                {
+                    if (f * decade >= count)
+                    {
+                        return list.ToArray();
+                    }
+                    list.Add(f * decade);
+                }
+            }
+        }
+
+        private static float[] Ramp(int count)
+        {
+            float[] data = new float[count];
+            for (int i = 0; i < count; i++)
+            {
+                data[i] = i;
+            }
+            return data;
+        }
+
+        private static float[] Noise(int count)
+        {
+            float[] data = new float[count];
+            uint seed = 12345;
+            for (int i = 0; i < count; i++)
+            {
+                seed = seed * 1103515245 + 12345;
+                data[i] = (seed >> 16) % 200 - 100;
+            }
+            return data;
+        }
+
+        [TearDown]
+        public void TearDown()
+        {
+            Results.Clear();
+        }
+
+        [Test]
+        public void DriftOfAParabolaAndOffsetOfARamp()
+        {
+            // TIE = 500 t^2 ns: a drift of 1000 ns/s^2, which is 1 ppm/s.
+            float[] parabola = new float[200];
+            for (int j = 0; j < parabola.Length; j++)
+            {
+                float t = (j + 1) / 10f;
+                parabola[j] = 500 * t * t;
+            }
+            Assert.AreEqual(1.0, global::WanderAnalysis.Analysis.Analysis.GetDriftRate(parabola, "10"), 1e-3);
+            Assert.AreEqual(0.0, global::WanderAnalysis.Analysis.Analysis.GetDriftRate(Ramp(200), "10"), 1e-6);
+
+            // A ramp of 3 ns/s sampled 10 times a second over 1000 s.
+            float[] ramp = new float[10001];
+            for (int j = 0; j < ramp.Length; j++)
+            {
+                ramp[j] = 3f * (j + 1) / 10f;
+            }
+            Assert.AreEqual(3.0, global::WanderAnalysis.Analysis.Analysis.GetFrequencyOffset(ramp, "10", 0, 1000), 0.01);
+            Assert.AreEqual(3.0, global::WanderAnalysis.Analysis.Analysis.GetFrequencyOffset(ramp, "10", 200, -1), 0.01);
+            Assert.AreEqual(0f, global::WanderAnalysis.Analysis.Analysis.GetFrequencyOffset(ramp, "x", 0, 1000));
+            Assert.AreEqual(0f, global::WanderAnalysis.Analysis.Analysis.GetFrequencyOffset(ramp, "10", 500, 400));
+            Assert.AreEqual(0f, global::WanderAnalysis.Analysis.Analysis.GetDriftRate(ramp, "-1"));
+        }
+
+        [Test]
+        public void StartFastGivesPrimaryAndSecondaryCurves()
+        {
+            // Primary: a ramp of one ns per sample, so MTIE(k) = k and TDEV = 0.
+            // Secondary: a 10 ns step after sample 50, so MTIE = 10 for every window.
+            float[] step = new float[100];
+            for (int i = 50; i < step.Length; i++)
+            {
+                step[i] = 10;
+            }
+            Results.Set("HasSecondary", "1");
+            Run run = new Run();
+            int[] windows = Windows(100);
+
+            Assert.IsTrue(run.Analysis.StartFast(true, true, windows, windows, 0, 100, 1, 1, 0, Ramp(100), step, null, null));
+            run.WaitEnd();
+
+            List<PointF> expectedMTIE = new List<PointF>();
+            List<PointF> expectedStep = new List<PointF>();
+            foreach (int k in windows)
+            {
+                expectedMTIE.Add(new PointF(k, k));
+                expectedStep.Add(new PointF(k, 10));
+            }
+            expectedMTIE.Add(new PointF(98, 98));
+            expectedStep.Add(new PointF(98, 10));
+            CollectionAssert.AreEqual(expectedMTIE, run.PrimaryMTIE);
+            CollectionAssert.AreEqual(expectedStep, run.SecondaryMTIE);
+
+            // TDEV stops at n/3 = 33 samples; the ramp has no second difference.
+            CollectionAssert.AreEqual(new float[] { 1, 2, 3, 5, 8, 10, 20, 30, 33 }, run.PrimaryTDEV.ConvertAll(p => p.X));
+            Assert.IsTrue(run.PrimaryTDEV.TrueForAll(p => p.Y == 0));
+            // Step TDEV at tau = 1: second differences +10 and -10 over n - 3 + 1 = 97 positions.
+            Assert.AreEqual(Math.Sqrt(200.0 / (6 * 97)), run.SecondaryTDEV[0].Y, 1e-5);
+            Assert.AreEqual(1f, run.SecondaryTDEV[0].X);
+
+            Assert.IsTrue(run.Analysis.IsPrimaryAnalysisFinish);
+            Assert.IsTrue(run.Analysis.IsSecondaryAnalysisFinish);
+            Assert.Greater(run.Batches, 0);
+        }
+
+        [Test]
+        public void StartFastMinAndMaxOfAPrimaryRun()
+        {
+            Results.Set("HasSecondary", "0");
+            Run run = new Run();
+            int[] windows = Windows(100);
+            float[] step = new float[100];
+            for (int i = 50; i < step.Length; i++)
+            {
+                step[i] = 10;
+            }
+
+            Assert.IsTrue(run.Analysis.StartFast(true, true, windows, windows, 0, 100, 1, 1, 0, Ramp(100), step, null, null));
+            run.WaitEnd();
+
+            StrMTIE_TDEV_Num num = run.Analysis.GetStructOfMTIE_TDEV_Num();
+            Assert.AreEqual(1.0, num.DMtieMinNum);
+            Assert.AreEqual(98.0, num.DMtieMaxNum);
+            Assert.AreEqual(0.0, num.DTdevMinNum);
+            Assert.AreEqual(0.0, num.DTdevMaxNum);
+            Assert.AreEqual(0, run.SecondaryMTIE.Count);
+            Assert.AreEqual(-1, run.Analysis.GetPrimaryStructData().MTIEIndex);
+        }
+
+        [Test]
+        public void SuspendHoldsAndContinueResumes()
+        {
+            Results.Set("HasSecondary", "0");
+            float[] data = Ramp(4000000);
+            int[] windows = Windows(data.Length);
+            Run unbroken = new Run();
+            Assert.IsTrue(unbroken.Analysis.StartFast(true, false, windows, null, 0, data.Length, 1, 1, 0, data, null, null, null));
+            unbroken.WaitEnd();
+
+            Run run = new Run();
+            Assert.IsTrue(run.Analysis.StartFast(true, false, windows, null, 0, data.Length, 1, 1, 0, data, null, null, null));
+            SpinWait.SpinUntil(() => run.MTIECount >= 3, 60000);
+            run.Analysis.Suspend();
+            Thread.Sleep(2500);
+            int held = run.MTIECount;
+            Thread.Sleep(2500);
+            Assert.AreEqual(held, run.MTIECount, "points arrived while suspended");
+            Assert.Less(held, unbroken.PrimaryMTIE.Count);
+
+            run.Analysis.Continue();
+            run.WaitEnd();
+            CollectionAssert.AreEqual(unbroken.PrimaryMTIE, run.PrimaryMTIE);
+
+            // Suspend, stop, and hand the saved state to a new start: the two parts make the whole curve.
+            Run first = new Run();
+            Assert.IsTrue(first.Analysis.StartFast(true, false, windows, null, 0, data.Length, 1, 1, 0, data, null, null, null));
+            SpinWait.SpinUntil(() => first.MTIECount >= 3, 60000);
+            first.Analysis.Suspend();
+            Thread.Sleep(2500);
+            first.Analysis.Stop();
+            first.WaitEnd();
+            Assert.IsFalse(first.Analysis.IsPrimaryAnalysisFinish);
+            StructForSave state = first.Analysis.GetPrimaryStructData();
+            SaveAnalysisData saved = new SaveAnalysisData(state.MTIEIndex, state.LastMinResult0, state.LastMinResult1,
+                state.LastMaxResult0, state.LastMaxResult1, state.LastResultN0, state.LastResultN1);
+            saved = saved.DeSerialize(saved.Serialize());
+            Assert.AreEqual(first.PrimaryMTIE.Count, saved.MTIEIndex);
+
+            Run second = new Run();
+            Assert.IsTrue(second.Analysis.StartFast(true, false, windows, null, 0, data.Length, 1, 1, 0, data, null, saved, null));
+            second.WaitEnd();
+            List<PointF> joined = new List<PointF>(first.PrimaryMTIE);
+            joined.AddRange(second.PrimaryMTIE);
+            CollectionAssert.AreEqual(unbroken.PrimaryMTIE, joined);
+        }
+
+        [Test]
+        public void RegularStartAgreesWithStartFast()
+        {
+            Results.Set("HasSecondary", "0");
+            float[] data = Noise(300);
+            int[] windows = Windows(300);
+            Run fast = new Run();
+            Assert.IsTrue(fast.Analysis.StartFast(true, true, windows, windows, 0, 300, 1, 1, 0, data, null, null, null));
+            fast.WaitEnd();
+
+            Run listed = new Run();
+            Assert.IsTrue(listed.Analysis.Start(true, true, windows, windows, 0, 0, 300, 1, data));
+            listed.WaitEnd();
+            CollectionAssert.AreEqual(fast.PrimaryMTIE, listed.PrimaryMTIE);
+            Assert.AreEqual(fast.PrimaryTDEV.Count, listed.PrimaryTDEV.Count);
+
+            Run every = new Run();
+            Assert.IsTrue(every.Analysis.Start(true, true, null, null, 0, 0, 300, 1, data));
+            every.WaitEnd();
+            for (int i = 0; i < fast.PrimaryTDEV.Count; i++)
+            {
+                PointF p = fast.PrimaryTDEV[i];
+                Assert.AreEqual(p.Y, listed.PrimaryTDEV[i].Y, 1e-3 * p.Y);
+                Assert.AreEqual(p.Y, every.PrimaryTDEV.Find(q => q.X == p.X).Y, 1e-3 * p.Y);
+            }
+            foreach (PointF p in fast.PrimaryMTIE)
+            {
+                PointF q = every.PrimaryMTIE.Find(r => r.X == p.X);
+                if (p.X < 297)
+                {
+                    Assert.AreEqual(p.Y, q.Y, "MTIE at " + p.X);
+                }
+            }
+        }
+    }
+}
