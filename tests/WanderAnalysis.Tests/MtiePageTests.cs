@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using BrasaTor.WanderAnalysis;
+using BrasaTor.WanderAnalysis.CustomControls.Graph;
+using NUnit.Framework;
+using WanderAnalysis.Analysis.Mask;
+
+namespace WanderAnalysis.Tests
+{
+    /// <summary>
+    /// The MTIE/TDEV page's jobs, through the main window.
+    /// </summary>
+    [TestFixture]
+    public class MtiePageTests : Gui
+    {
+        /// <summary>
+        /// A capture of 2000 samples at 10/s: slope counts per sample plus a sine of amplitude
+        /// counts and a period of 20 samples, at 0.5 ns per count.
+        /// </summary>
+        protected string WriteSine(string name, double amplitude, double slope)
+        {
+            string path = Path.Combine(Dir, name);
+            long[] counts = new long[2000];
+            for (int i = 0; i < counts.Length; i++)
+            {
+                counts[i] = (long)Math.Round(slope * i + amplitude * Math.Sin(2 * Math.PI * i / 20));
+            }
+            ResultsTests.WriteCapture(path, 1700000000, 10, 0.5f, counts);
+            return path;
+        }
+
+        protected MTIETDEVPage Page
+        {
+            get { return Find<MTIETDEVPage>("mtiePage"); }
+        }
+
+        protected void ShowMtiePage()
+        {
+            TabControl tabs = Find<TabControl>("tabControl_Pages");
+            tabs.SelectedTab = Find<TabPage>("tabPage_MTIETDEV");
+            Application.DoEvents();
+        }
+
+        protected void Pump(Func<bool> done, int milliseconds)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.Less(watch.ElapsedMilliseconds, milliseconds, "timed out");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        protected void WaitForEnd()
+        {
+            Pump(() => Find<Control>("imgBtn_Analyze").Visible && !Find<Control>("imgBtn_Stop").Visible, 60000);
+        }
+
+        /// <summary>
+        /// The curve of a series of the MTIE/TDEV graph, back in seconds and ns.
+        /// </summary>
+        protected List<PointF> Curve(int index)
+        {
+            List<PointF> points = new List<PointF>();
+            foreach (PointF p in MtieGraph.Data[index].Data)
+            {
+                points.Add(new PointF((float)Math.Pow(10, p.X), (float)Math.Pow(10, p.Y)));
+            }
+            return points;
+        }
+
+        protected bool MenuEnabled(string name)
+        {
+            MenuStrip menu = Find<MenuStrip>("menuStrip_Main");
+            foreach (ToolStripItem item in ((ToolStripMenuItem)menu.Items[0]).DropDownItems)
+            {
+                if (item.Name == name)
+                {
+                    return item.Enabled;
+                }
+            }
+            throw new ArgumentException(name);
+        }
+
+        [Test]
+        public void AnalyzeDrawsCurvesOfTheRangeOnDecadeAxes()
+        {
+            Assert.IsTrue(Form.OpenPrimary(WriteSine("primary", 2, 0)));
+            Assert.IsTrue(Form.OpenSecondary(WriteSine("secondary", 8, 0)));
+            Find<NumericUpDown>("numericUpDown_ResetStart").Value = 20;
+            Click("imgBtn_ResetStart");
+            Find<NumericUpDown>("numericUpDown_ResetEnd").Value = 120;
+            Click("imgBtn_ResetEnd");
+            ShowMtiePage();
+
+            Click("imgBtn_Analyze");
+            Assert.IsTrue(Find<Control>("progressBar_Analyze").Visible);
+            Assert.IsFalse(MenuEnabled("menuItem_OpenPrimary"));
+            WaitForEnd();
+            Assert.IsTrue(MenuEnabled("menuItem_OpenPrimary"));
+
+            // Secondary line and markers, then the primary's, for MTIE and then TDEV.
+            Assert.AreEqual(8, MtieGraph.Data.Length);
+            Assert.AreEqual(SpectrumStyles.Curve, MtieGraph.Data[3].Style);
+            Assert.AreEqual(SpectrumStyles.Rectangle, MtieGraph.Data[7].Style);
+            // Windows of 1, 2, 3, 5, 8 and 10 times each decade below the 1000 samples analysed.
+            List<PointF> mtie = Curve(3);
+            CollectionAssert.AreEqual(new float[] { 0.1f, 0.2f, 0.3f, 0.5f, 0.8f, 1f, 2f, 3f, 5f, 8f, 10f, 20f, 30f, 50f, 80f, 99.8f },
+                mtie.ConvertAll(p => (float)Math.Round(p.X, 3)));
+            // A sine of 1 ns: 2 ns peak to peak once the window spans half its 2 s period.
+            foreach (PointF p in mtie.FindAll(q => q.X >= 1))
+            {
+                Assert.AreEqual(2.0, p.Y, 1e-3);
+            }
+            foreach (PointF p in Curve(1).FindAll(q => q.X >= 1))
+            {
+                Assert.AreEqual(8.0, p.Y, 1e-3);
+            }
+            CollectionAssert.AreEqual(new float[] { 0.1f, 0.2f, 0.3f, 0.5f, 0.8f, 1f, 2f, 3f, 5f, 8f, 10f, 20f, 30f, 33.3f },
+                Curve(7).ConvertAll(p => (float)Math.Round(p.X, 3)));
+
+            Assert.AreEqual(-2f, MtieGraph.MinX);
+            Assert.AreEqual(2f, MtieGraph.MaxX);
+            Assert.AreEqual(Math.Floor(MtieGraph.MinY), MtieGraph.MinY);
+            Assert.AreEqual(Math.Ceiling(MtieGraph.MaxY), MtieGraph.MaxY);
+            Assert.AreEqual(2f, MtieGraph.MaxY);
+            Assert.AreEqual("Start Time: 2023/11/14 22:13:40", Text("label_StartTime_MT"));
+            Assert.AreEqual("Total: 100 s", Text("label_Total_MT"));
+            Assert.AreEqual("Sampling: 10/s", Text("label_Sampling_MT"));
+        }
+
+        private object AnalysisField(string name)
+        {
+            return AnalysisField(Page, name);
+        }
+
+        private static object AnalysisField(MTIETDEVPage page, string name)
+        {
+            object analysis = typeof(MTIETDEVPage).GetField("_analysis", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+            return analysis.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(analysis);
+        }
+
+        [Test]
+        public void SuspendContinueAndStop()
+        {
+            Assert.IsTrue(Form.OpenPrimary(WriteSine("primary", 2, 0)));
+            ShowMtiePage();
+
+            Click("imgBtn_Analyze");
+            Click("imgBtn_Suspend");
+            Assert.AreEqual("Continue", Text("imgBtn_Suspend"));
+            Assert.AreEqual(true, AnalysisField("_bIsSuspend"));
+            Assert.IsTrue(MenuEnabled("menuItem_OpenPrimary"));
+
+            Click("imgBtn_Suspend");
+            Assert.AreEqual("Suspend", Text("imgBtn_Suspend"));
+            Assert.AreEqual(false, AnalysisField("_bIsSuspend"));
+            Assert.IsFalse(MenuEnabled("menuItem_OpenPrimary"));
+            // The run ends by itself and takes the Stop path.
+            WaitForEnd();
+            Assert.IsTrue(MenuEnabled("menuItem_OpenPrimary"));
+            Assert.IsTrue(Page.DataInfo.IsValid);
+            Pump(() => AnalysisField("_threadReceive") == null, 10000);
+
+            Click("imgBtn_Analyze");
+            Assert.AreEqual(false, AnalysisField("_bIsStop"));
+            Click("imgBtn_Stop");
+            Assert.AreEqual(true, AnalysisField("_bIsStop"));
+            Assert.IsTrue(Find<Control>("imgBtn_Analyze").Visible);
+            Assert.IsTrue(MenuEnabled("menuItem_OpenPrimary"));
+            Pump(() => AnalysisField("_threadReceive") == null, 10000);
+
+            // Closing the window stops a live run.
+            MTIETDEVPage page = Page;
+            Click("imgBtn_Analyze");
+            Assert.AreEqual(false, AnalysisField(page, "_bIsStop"));
+            Form.Close();
+            Assert.AreEqual(true, AnalysisField(page, "_bIsStop"));
+        }
+
+        [Test]
+        public void OffsetRemovalIsHandedOverWhenThePageIsShown()
+        {
+            // A ramp of 5 ns/s with a sine of 2 ns: with the ramp removed, MTIE stays at 4 ns.
+            Assert.IsTrue(Form.OpenPrimary(WriteSine("primary", 4, 1)));
+            Find<TextBox>("textBox_Offset").Text = "5";
+            Find<CheckBox>("checkBox_RemoveOffset").Checked = true;
+            ShowMtiePage();
+
+            Click("imgBtn_Analyze");
+            WaitForEnd();
+            foreach (PointF p in Curve(1).FindAll(q => q.X >= 1))
+            {
+                Assert.AreEqual(4.0, p.Y, 0.01);
+            }
+        }
+
+        [Test]
+        public void UserMaskGivesPassOrFail()
+        {
+            UserMask[] masks = FrmMain.LoadMasks(Path.Combine(ProgramFolder, "Mask"));
+            Assert.AreEqual(1, masks.Length);
+            Page.SetUserDefindMask(masks);
+            ComboBox mask = Find<ComboBox>("comboBox_Mask");
+
+            Assert.IsTrue(Form.OpenPrimary(WriteSine("inside", 2, 0)));
+            ShowMtiePage();
+            Click("imgBtn_Analyze");
+            WaitForEnd();
+            mask.SelectedIndex = 1;
+            Application.DoEvents();
+            Assert.AreEqual("PASS", Text("lbResult"));
+            Assert.IsTrue(Find<Control>("lbResult").Visible);
+            // The MTIE and TDEV mask curves follow the curves.
+            Assert.AreEqual(6, MtieGraph.Data.Length);
+            Assert.AreEqual(40.0, Curve(4)[0].Y, 1e-3);
+            mask.SelectedIndex = 0;
+            Application.DoEvents();
+            Assert.IsFalse(Find<Control>("lbResult").Visible);
+
+            Assert.IsTrue(Form.OpenPrimary(WriteSine("outside", 200, 0)));
+            ShowMtiePage();
+            mask.SelectedIndex = 1;
+            Click("imgBtn_Analyze");
+            WaitForEnd();
+            Assert.AreEqual("FAIL", Text("lbResult"));
+        }
+
+        [Test]
+        public void MaskFilesThatDoNotBuildAreLeftOut()
+        {
+            string folder = Path.Combine(Dir, "Mask");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a"), MaskTests.Rule);
+            File.WriteAllText(Path.Combine(folder, "b"), "Broken\nMTIE\n0.1<=X<=1,(40\nEND\n");
+            File.WriteAllText(Path.Combine(folder, "c"), "");
+
+            UserMask[] masks = FrmMain.LoadMasks(folder);
+            Assert.AreEqual(1, masks.Length);
+            Assert.AreEqual("Test mask", masks[0].ToString());
+            Assert.AreEqual(0, FrmMain.LoadMasks(Path.Combine(Dir, "none")).Length);
+        }
+    }
+}
