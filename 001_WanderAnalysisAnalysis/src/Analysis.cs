@@ -891,7 +891,7 @@ namespace WanderAnalysis.Analysis
                                 {
                                     minData = _fPrimaryData[j];
                                 }
-                                else if (_fPrimaryData[j] > maxData)
+                                if (_fPrimaryData[j] > maxData)
                                 {
                                     maxData = _fPrimaryData[j];
                                 }
@@ -1365,10 +1365,10 @@ namespace WanderAnalysis.Analysis
                     //MTIE-M   MTIE定义分两步     第二步：MTIE快速算法    只有在结果可信后才能求
                     if (fMTie - yMaxData < 0)//满足快速算法之后再推算
                     {
-                        if (_saveDataObjOfPrimary != null)//如果数据中有mtieIndex，则该值就为i的值
+                        if (_saveDataObjOfPrimary != null && _saveDataObjOfPrimary.MTIEIndex >= 2)//如果数据中有mtieIndex，则该值就为i的值
                         {
-                            // Resume point. It comes from the loaded save object if there is one;
-                            // otherwise index 2, because indices 0 and 1 were just seeded.
+                            // Resume point. It comes from the loaded save object if that holds both
+                            // seeds; otherwise index 2, because indices 0 and 1 were just seeded.
                             i = _saveDataObjOfPrimary.MTIEIndex;
                         }
                         else //否则i=2，不从0开始因为0、1已经算过了
@@ -1702,7 +1702,7 @@ namespace WanderAnalysis.Analysis
                     }
                     if ((fMTie - yMaxData) < 0)
                     {
-                        if (_saveDataObjOfSecondary != null)
+                        if (_saveDataObjOfSecondary != null && _saveDataObjOfSecondary.MTIEIndex >= 2)
                         {
                             i = _saveDataObjOfSecondary.MTIEIndex;
                         }

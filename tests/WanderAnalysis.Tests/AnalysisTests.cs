@@ -89,7 +89,7 @@ namespace WanderAnalysis.Tests
             for (int i = 0; i < count; i++)
             {
                 seed = seed * 1103515245 + 12345;
-                data[i] = (seed >> 16) % 200 - 100;
+                data[i] = (int)((seed >> 16) % 200) - 100;
             }
             return data;
         }
@@ -236,6 +236,26 @@ namespace WanderAnalysis.Tests
             List<PointF> joined = new List<PointF>(first.PrimaryMTIE);
             joined.AddRange(second.PrimaryMTIE);
             CollectionAssert.AreEqual(unbroken.PrimaryMTIE, joined);
+        }
+
+        [Test]
+        public void StartFastFromAStateSavedBeforeItsSecondWindowComputesTheWholeCurve()
+        {
+            Results.Set("HasSecondary", "0");
+            float[] data = Noise(300);
+            int[] windows = Windows(300);
+            Run unbroken = new Run();
+            Assert.IsTrue(unbroken.Analysis.StartFast(true, false, windows, null, 0, 300, 1, 1, 0, data, null, null, null));
+            unbroken.WaitEnd();
+
+            // The state of a run suspended before any window: what a new Analysis hands out.
+            StructForSave state = new global::WanderAnalysis.Analysis.Analysis().GetPrimaryStructData();
+            SaveAnalysisData saved = new SaveAnalysisData(state.MTIEIndex, state.LastMinResult0, state.LastMinResult1,
+                state.LastMaxResult0, state.LastMaxResult1, state.LastResultN0, state.LastResultN1);
+            Run resumed = new Run();
+            Assert.IsTrue(resumed.Analysis.StartFast(true, false, windows, null, 0, 300, 1, 1, 0, data, null, saved, null));
+            resumed.WaitEnd();
+            CollectionAssert.AreEqual(unbroken.PrimaryMTIE, resumed.PrimaryMTIE);
         }
 
         [Test]

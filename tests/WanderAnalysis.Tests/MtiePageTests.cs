@@ -246,5 +246,111 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual("Test mask", masks[0].ToString());
             Assert.AreEqual(0, FrmMain.LoadMasks(Path.Combine(Dir, "none")).Length);
         }
+
+        private List<PointF[]> Curves()
+        {
+            List<PointF[]> curves = new List<PointF[]>();
+            foreach (SpectrumData series in MtieGraph.Data)
+            {
+                curves.Add(series.Data);
+            }
+            return curves;
+        }
+
+        [Test]
+        public void FinishedAnalysisSavedAndReopened()
+        {
+            Page.SetUserDefindMask(FrmMain.LoadMasks(Path.Combine(ProgramFolder, "Mask")));
+            string capture = WriteSine("primary", 2, 0);
+            Assert.IsTrue(Form.OpenPrimary(capture));
+            Assert.IsTrue(Form.OpenSecondary(WriteSine("secondary", 200, 0)));
+            ShowMtiePage();
+            Find<ComboBox>("comboBox_Mask").SelectedIndex = 1;
+            Click("imgBtn_Analyze");
+            WaitForEnd();
+            Assert.IsTrue(MenuEnabled("menuItem_SaveAnalysis"));
+            List<PointF[]> curves = Curves();
+            float[] axes = { MtieGraph.MinX, MtieGraph.MaxX, MtieGraph.MinY, MtieGraph.MaxY };
+            string file = Path.Combine(Dir, "saved.wan");
+            Form.SaveAnalysisFile(file);
+
+            Assert.IsTrue(Form.OpenPrimary(WriteSine("other", 50, 0)));
+            Assert.IsFalse(MenuEnabled("menuItem_SaveAnalysis"));
+            Assert.IsTrue(Form.OpenAnalysisFile(file));
+
+            // The eight curves; ReconvertSecondary rebuilds them after ReconvertPrimary drew the masks.
+            Assert.AreEqual(10, curves.Count);
+            Assert.AreEqual(8, MtieGraph.Data.Length);
+            for (int i = 0; i < 8; i++)
+            {
+                CollectionAssert.AreEqual(curves[i], MtieGraph.Data[i].Data, "series " + i);
+            }
+            CollectionAssert.AreEqual(axes, new float[] { MtieGraph.MinX, MtieGraph.MaxX, MtieGraph.MinY, MtieGraph.MaxY });
+            Assert.AreEqual(1, Find<ComboBox>("comboBox_Mask").SelectedIndex);
+            Assert.AreEqual("PASS", Text("lbResult"));
+            Assert.AreEqual(2, TieGraph.Data.Length);
+            Assert.IsTrue(Find<Control>("imgBtn_Analyze").Visible);
+
+            // A truncated file or one that is not a saved analysis is refused; the window stays usable.
+            byte[] bytes = File.ReadAllBytes(file);
+            File.WriteAllBytes(file, new List<byte>(bytes).GetRange(0, bytes.Length - 20).ToArray());
+            Assert.IsFalse(Form.OpenAnalysisFile(file));
+            using (BinaryWriter writer = new BinaryWriter(File.Create(file)))
+            {
+                byte[] path = System.Text.Encoding.UTF8.GetBytes(capture);
+                writer.Write(path.Length);
+                writer.Write(path);
+                writer.Write(-1);
+                writer.Write(3);
+                writer.Write(new byte[] { 1, 2, 3 });
+                writer.Write(-1);
+                writer.Write(-1);
+                writer.Write(-1);
+            }
+            Assert.IsFalse(Form.OpenAnalysisFile(file));
+            Assert.IsTrue(Form.OpenPrimary(capture));
+        }
+
+        [Test]
+        public void SuspendedAnalysisSavedReopenedAndContinued()
+        {
+            string capture = WriteSine("primary", 2, 1);
+            Assert.IsTrue(Form.OpenPrimary(capture));
+            ShowMtiePage();
+            Find<CheckBox>("cBox_PrimaryTDEV").Checked = false;
+            Click("imgBtn_Analyze");
+            WaitForEnd();
+            List<PointF[]> unbroken = Curves();
+            Form.Close();
+
+            // A new window whose run is held before its first window, then suspended and saved.
+            Form = new FrmMain();
+            Form.Show();
+            Assert.IsTrue(Form.OpenPrimary(capture));
+            ShowMtiePage();
+            Find<CheckBox>("cBox_PrimaryTDEV").Checked = false;
+            object analysis = typeof(MTIETDEVPage).GetField("_analysis", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Page);
+            analysis.GetType().GetMethod("Suspend").Invoke(analysis, null);
+            Click("imgBtn_Analyze");
+            Click("imgBtn_Suspend");
+            Pump(() => MenuEnabled("menuItem_SaveAnalysis"), 5000);
+            string file = Path.Combine(Dir, "suspended.wan");
+            Form.SaveAnalysisFile(file);
+            Form.Close();
+
+            Form = new FrmMain();
+            Form.Show();
+            Assert.IsTrue(Form.OpenAnalysisFile(file));
+            ShowMtiePage();
+            Assert.AreEqual("Continue", Text("imgBtn_Suspend"));
+            Assert.IsTrue(Find<Control>("imgBtn_Stop").Visible);
+            Click("imgBtn_Suspend");
+            WaitForEnd();
+            Assert.AreEqual(unbroken.Count, MtieGraph.Data.Length);
+            for (int i = 0; i < unbroken.Count; i++)
+            {
+                CollectionAssert.AreEqual(unbroken[i], MtieGraph.Data[i].Data, "series " + i);
+            }
+        }
     }
 }
