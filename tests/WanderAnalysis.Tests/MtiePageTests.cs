@@ -352,5 +352,39 @@ namespace WanderAnalysis.Tests
                 CollectionAssert.AreEqual(unbroken[i], MtieGraph.Data[i].Data, "series " + i);
             }
         }
+
+        [Test]
+        public void ReportOfACaptureAndOfItsAnalysis()
+        {
+            Page.SetUserDefindMask(FrmMain.LoadMasks(Path.Combine(ProgramFolder, "Mask")));
+            Assert.IsTrue(Form.OpenPrimary(WriteSine("primary", 2, 0)));
+            string report = Path.Combine(Dir, "report.html");
+            Form.ExportReport(report);
+            string html = File.ReadAllText(report);
+            StringAssert.Contains("<tr><th>Start Time</th><td>2023/11/14 22:13:20</td></tr>", html);
+            StringAssert.Contains("<tr><th>Total</th><td>200 s</td></tr>", html);
+            StringAssert.Contains("<tr><th>Frequency Offset Removed</th><td>No</td></tr>", html);
+            Assert.IsTrue(File.Exists(Path.Combine(Dir, "report_tie.png")));
+            Assert.IsTrue(File.Exists(Path.Combine(Dir, "report_tie_legend.png")));
+            StringAssert.DoesNotContain("MTIE/TDEV", html);
+
+            // With a secondary of 100 ns, the table still holds the primary's 2 ns.
+            Assert.IsTrue(Form.OpenSecondary(WriteSine("secondary", 200, 0)));
+            ShowMtiePage();
+            Find<ComboBox>("comboBox_Mask").SelectedIndex = 1;
+            Click("imgBtn_Analyze");
+            WaitForEnd();
+            Form.ExportReport(report);
+            html = File.ReadAllText(report);
+            StringAssert.Contains("<h2>MTIE/TDEV</h2>", html);
+            StringAssert.Contains("<tr><th>Mask</th><td>ITU-T G.8262 EEC option 1 wander generation", html);
+            StringAssert.Contains(" Pass</td></tr>", html);
+            StringAssert.Contains("<tr><td>1</td><td>2</td><td>40</td></tr>", html);
+            StringAssert.Contains("<tr><td>10</td><td>2</td><td>50.357</td></tr>", html);
+            StringAssert.Contains("<tr><td>1</td><td>", html.Substring(html.IndexOf("<h3>TDEV</h3>")));
+            StringAssert.DoesNotContain("<td>200</td>", html);
+            Assert.IsTrue(File.Exists(Path.Combine(Dir, "report_mtie_tdev.png")));
+            Assert.IsTrue(File.Exists(Path.Combine(Dir, "report_mtie_tdev_legend.png")));
+        }
     }
 }
