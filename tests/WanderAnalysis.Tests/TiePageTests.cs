@@ -61,6 +61,9 @@ namespace WanderAnalysis.Tests
             // A file that cannot be read is refused, and the window stays usable.
             Assert.IsFalse(Form.OpenPrimary(WriteFile("broken", "x")));
             Assert.IsNull(TieGraph.Data);
+            Assert.IsFalse(Form.OpenPrimary(WriteFile("text", new string('x', 12 + 9 * 50))));
+            Assert.IsNull(TieGraph.Data);
+            Assert.AreEqual("Start Time: ", Text("label_TIEOne_StartTime"));
             Assert.IsTrue(Form.OpenPrimary(path));
             Assert.AreEqual(1000, TieGraph.Data[0].Data.Length);
         }
