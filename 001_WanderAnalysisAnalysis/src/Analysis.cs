@@ -587,14 +587,14 @@ namespace WanderAnalysis.Analysis
                     return 0;
                 }
                 // M is the number of intervals between the chosen positions. Each sample i from 1
-                // to M is weighted by 2i/(M² - 1) - 1/M, and the sum is then scaled by 6/(τ·M),
-                // with τ = 1/rate.
+                // to M is weighted by 2i/(M² - 1) - 1/(M - 1), weights that sum to zero, and the
+                // sum is then scaled by 6/(τ·M), with τ = 1/rate: the least-squares slope.
                 decimal decimalM = (decimal)(iFrenEndPosition - iFrenBeginPosition + 1) - 1;
                 decimal how_long = (new decimal(1)) / (decimal)(uint32SampleRate);
 
                 decimal decimalsum = new decimal(0);
                 decimal decimalM1 = decimalM * decimalM;
-                decimal tempInv = (new decimal(1)) / decimalM;
+                decimal tempInv = (new decimal(1)) / (decimalM - 1);
                 for (int i = 1; i <= decimalM; i++)
                 {
                     // decimal is used for the weighted sum, so terms of opposite sign cancel
@@ -929,9 +929,10 @@ namespace WanderAnalysis.Analysis
                             return;
                         }
                         // Further lengths cannot exceed the overall spread, so the rest of the
-                        // curve is filled with yMaxData below.
+                        // curve is filled with yMaxData below, after this length.
                         if (fMTie >= yMaxData)
                         {
+                            ++k;
                             break;
                         }
                     }

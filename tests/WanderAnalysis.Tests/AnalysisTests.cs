@@ -24,10 +24,15 @@ namespace WanderAnalysis.Tests
             public readonly List<PointF> SecondaryTDEV = new List<PointF>();
             public int Batches;
             public readonly ManualResetEvent Ended = new ManualResetEvent(false);
-            public readonly global::WanderAnalysis.Analysis.Analysis Analysis = new global::WanderAnalysis.Analysis.Analysis();
+            public readonly global::WanderAnalysis.Analysis.Analysis Analysis;
 
-            public Run()
+            public Run() : this(new global::WanderAnalysis.Analysis.Analysis())
             {
+            }
+
+            public Run(global::WanderAnalysis.Analysis.Analysis analysis)
+            {
+                Analysis = analysis;
                 Analysis.ReceiveData += delegate(PointF[] pm, PointF[] pt, PointF[] sm, PointF[] st)
                 {
                     lock (this)
@@ -113,16 +118,17 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual(1.0, global::WanderAnalysis.Analysis.Analysis.GetDriftRate(parabola, "10"), 1e-3);
             Assert.AreEqual(0.0, global::WanderAnalysis.Analysis.Analysis.GetDriftRate(Ramp(200), "10"), 1e-6);
 
-            // A ramp of 3 ns/s sampled 10 times a second over 1000 s.
-            float[] ramp = new float[10001];
+            // A ramp of 3 ns/s on a level of 1000 ns, sampled once a second over 1000 s: the level
+            // does not count.
+            float[] ramp = new float[1001];
             for (int j = 0; j < ramp.Length; j++)
             {
-                ramp[j] = 3f * (j + 1) / 10f;
+                ramp[j] = 1000 + 3 * (j + 1);
             }
-            Assert.AreEqual(3.0, global::WanderAnalysis.Analysis.Analysis.GetFrequencyOffset(ramp, "10", 0, 1000), 0.01);
-            Assert.AreEqual(3.0, global::WanderAnalysis.Analysis.Analysis.GetFrequencyOffset(ramp, "10", 200, -1), 0.01);
+            Assert.AreEqual(3.0, global::WanderAnalysis.Analysis.Analysis.GetFrequencyOffset(ramp, "1", 0, 1000), 1e-6);
+            Assert.AreEqual(3.0, global::WanderAnalysis.Analysis.Analysis.GetFrequencyOffset(ramp, "1", 200, -1), 1e-6);
             Assert.AreEqual(0f, global::WanderAnalysis.Analysis.Analysis.GetFrequencyOffset(ramp, "x", 0, 1000));
-            Assert.AreEqual(0f, global::WanderAnalysis.Analysis.Analysis.GetFrequencyOffset(ramp, "10", 500, 400));
+            Assert.AreEqual(0f, global::WanderAnalysis.Analysis.Analysis.GetFrequencyOffset(ramp, "1", 500, 400));
             Assert.AreEqual(0f, global::WanderAnalysis.Analysis.Analysis.GetDriftRate(ramp, "-1"));
         }
 
@@ -165,30 +171,19 @@ namespace WanderAnalysis.Tests
             Assert.IsTrue(run.Analysis.IsPrimaryAnalysisFinish);
             Assert.IsTrue(run.Analysis.IsSecondaryAnalysisFinish);
             Assert.Greater(run.Batches, 0);
-        }
 
-        [Test]
-        public void StartFastMinAndMaxOfAPrimaryRun()
-        {
+            // A later run of the same object, without a secondary: the secondary data is ignored,
+            // and the extremes are those of this run.
             Results.Set("HasSecondary", "0");
-            Run run = new Run();
-            int[] windows = Windows(100);
-            float[] step = new float[100];
-            for (int i = 50; i < step.Length; i++)
-            {
-                step[i] = 10;
-            }
-
-            Assert.IsTrue(run.Analysis.StartFast(true, true, windows, windows, 0, 100, 1, 1, 0, Ramp(100), step, null, null));
-            run.WaitEnd();
-
-            StrMTIE_TDEV_Num num = run.Analysis.GetStructOfMTIE_TDEV_Num();
+            Run again = new Run(run.Analysis);
+            Assert.IsTrue(again.Analysis.StartFast(true, true, windows, windows, 0, 100, 1, 1, 0, Ramp(100), step, null, null));
+            again.WaitEnd();
+            Assert.AreEqual(0, again.SecondaryMTIE.Count);
+            StrMTIE_TDEV_Num num = again.Analysis.GetStructOfMTIE_TDEV_Num();
             Assert.AreEqual(1.0, num.DMtieMinNum);
             Assert.AreEqual(98.0, num.DMtieMaxNum);
             Assert.AreEqual(0.0, num.DTdevMinNum);
-            Assert.AreEqual(0.0, num.DTdevMaxNum);
-            Assert.AreEqual(0, run.SecondaryMTIE.Count);
-            Assert.AreEqual(-1, run.Analysis.GetPrimaryStructData().MTIEIndex);
+            Assert.AreEqual(-1, again.Analysis.GetPrimaryStructData().MTIEIndex);
         }
 
         [Test]
@@ -277,6 +272,7 @@ namespace WanderAnalysis.Tests
             Run every = new Run();
             Assert.IsTrue(every.Analysis.Start(true, true, null, null, 0, 0, 300, 1, data));
             every.WaitEnd();
+            CollectionAssert.AllItemsAreUnique(every.PrimaryMTIE.ConvertAll(p => p.X));
             for (int i = 0; i < fast.PrimaryTDEV.Count; i++)
             {
                 PointF p = fast.PrimaryTDEV[i];

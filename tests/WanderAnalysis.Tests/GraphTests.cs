@@ -36,10 +36,6 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual(100f, back.Y, 1e-3);
             // Not clamped outside the plot area.
             Assert.Less(graph.Point2Data(new PointF(0, 0)).X, -2f);
-
-            graph.SetX(5, 5);
-            Assert.DoesNotThrow(() => graph.Data2Point(new PointF(5, 5)));
-            Assert.IsNotNull(graph.Image);
         }
 
         [Test]

@@ -72,7 +72,7 @@ namespace WanderAnalysis.Tests
         public void OpenPrimaryCommaAndSemicolonCsv()
         {
             StringBuilder comma = new StringBuilder("Start Time,2024/01/02 03:04:05\r\nDuration,20\r\nTest Signal,E1 Port 1\r\nReference Clock,10MHz\r\nTime,TIE\r\n");
-            StringBuilder semicolon = new StringBuilder("VER:1.0;\r\nStart:;02/01/2024 03:04:05;\r\nPeriod:;0.1;\r\nMeasType:;E1 TIE;\r\nPort:;A;\r\nValue;\r\n");
+            StringBuilder semicolon = new StringBuilder("VER:1.0;\r\nStart:;15/03/2024 10:20:30;\r\nPeriod:;0.1;\r\nMeasType:;E1 TIE;\r\nPort:;A;\r\nValue;\r\n");
             for (int i = 0; i < 200; i++)
             {
                 comma.AppendFormat(CultureInfo.InvariantCulture, "{0},{1}\r\n", (i + 1) / 10m, i % 7);
@@ -92,8 +92,11 @@ namespace WanderAnalysis.Tests
             Assert.IsTrue(Form.OpenPrimary(WriteFile("semicolon.csv", semicolon.ToString())));
             Assert.AreEqual(200, TieGraph.Data[0].Data.Length);
             Assert.AreEqual(new PointF(0.3f, 2), TieGraph.Data[0].Data[2]);
-            Assert.AreEqual("Start Time: 02/01/2024 03:04:05", Text("label_TIEOne_StartTime"));
+            // The start is day first, whatever the culture.
+            Assert.AreEqual("Start Time: 15/03/2024 10:20:30", Text("label_TIEOne_StartTime"));
+            Assert.AreEqual("End Time: " + new DateTime(2024, 3, 15, 10, 20, 50), Text("label_TIEOne_EndTime"));
             Assert.AreEqual("Total: 20 s", Text("label_TIEOne_Total"));
+            Assert.AreEqual("Start Time: 2024/03/15 10:20:30", Text("label_StartTime_MT"));
             Assert.AreEqual("Sampling: 10/s", Text("label_TIEOne_Sampling"));
             // The measurement type is turned into the program's name through the MeasType file.
             Assert.AreEqual("Test Signal: E1 A", Text("lbPrimaryTS"));
