@@ -461,6 +461,13 @@ namespace WanderAnalysis.Analysis
                         Thread.Sleep(10);
                     }
                 }
+                // A run that starts from the first window starts its TDEV extremes afresh, as the
+                // MTIE ones are at the first window; a run resumed from a saved state keeps them.
+                if (_saveDataObjOfPrimary == null)
+                {
+                    _dTdevMinNum = double.MaxValue;
+                    _dTdevMaxNum = double.MinValue;
+                }
                 _bIsPrimaryMTIEStop = _bIsSecondaryMTIEStop = !bIsComputeMTIE;
                 _bIsPrimaryTDEVStop = _bIsSecondaryTDEVStop = !bIsComputeTDEV;
                 _bIsStop = false;
@@ -736,13 +743,27 @@ namespace WanderAnalysis.Analysis
             {
                 _bIsPrimaryAnalysisFinish = false;
                 _bIsSecondaryAnalysisFinish = false;
-                while (!_bIsStop)
+                while (true)
                 {
                     // Pauses only while every buffer is empty, so points produced just before the
                     // pause are still delivered.
                     while (_bIsSuspend && (_primaryMTIEData.Count == 0 && _primaryTDEVData.Count == 0 && _secondaryMTIEData.Count == 0 && _secondaryTDEVData.Count == 0))
                     {
                         System.Threading.Thread.Sleep(30);
+                    }
+                    // After Stop the workers end their current step first, and this last pass hands
+                    // on what they computed since the previous one, so the points shown match the
+                    // saved state.
+                    bool bIsStop = _bIsStop;
+                    if (bIsStop)
+                    {
+                        foreach (Thread worker in new Thread[] { _threadPrimaryMTIE, _threadPrimaryTDEV, _threadSecondaryMTIE, _threadSecondaryTDEV })
+                        {
+                            if (worker != null)
+                            {
+                                worker.Join();
+                            }
+                        }
                     }
                     PointF[] primaryMTIE = null;
                     PointF[] primaryTDEV = null;
@@ -767,6 +788,10 @@ namespace WanderAnalysis.Analysis
                     if (ReceiveData != null)
                     {
                         ReceiveData(primaryMTIE, primaryTDEV, secondaryMTIE, secondaryTDEV);
+                    }
+                    if (bIsStop)
+                    {
+                        break;
                     }
                     // Partial results go out about once per second, whatever the speed of the
                     // workers.

@@ -183,6 +183,7 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual(1.0, num.DMtieMinNum);
             Assert.AreEqual(98.0, num.DMtieMaxNum);
             Assert.AreEqual(0.0, num.DTdevMinNum);
+            Assert.AreEqual(0.0, num.DTdevMaxNum);
             Assert.AreEqual(-1, again.Analysis.GetPrimaryStructData().MTIEIndex);
         }
 
@@ -210,13 +211,21 @@ namespace WanderAnalysis.Tests
             run.WaitEnd();
             CollectionAssert.AreEqual(unbroken.PrimaryMTIE, run.PrimaryMTIE);
 
-            // Suspend, stop, and hand the saved state to a new start: the two parts make the whole curve.
+            // Stop once a window is computed that has not been handed on yet, and hand the saved
+            // state to a new start: that window still arrives, and the two parts make the whole curve.
             Run first = new Run();
+            bool stopped = false;
+            first.Analysis.ReceiveData += delegate
+            {
+                if (!stopped && first.MTIECount > 0)
+                {
+                    stopped = true;
+                    SpinWait.SpinUntil(() => first.Analysis.GetPrimaryStructData().MTIEIndex > first.MTIECount
+                        || first.Analysis.GetPrimaryStructData().MTIEIndex == -1, 60000);
+                    first.Analysis.Stop();
+                }
+            };
             Assert.IsTrue(first.Analysis.StartFast(true, false, windows, null, 0, data.Length, 1, 1, 0, data, null, null, null));
-            SpinWait.SpinUntil(() => first.MTIECount >= 3, 60000);
-            first.Analysis.Suspend();
-            Thread.Sleep(2500);
-            first.Analysis.Stop();
             first.WaitEnd();
             Assert.IsFalse(first.Analysis.IsPrimaryAnalysisFinish);
             StructForSave state = first.Analysis.GetPrimaryStructData();

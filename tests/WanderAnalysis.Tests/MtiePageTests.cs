@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using BrasaTor.WanderAnalysis;
 using BrasaTor.WanderAnalysis.CustomControls.Graph;
@@ -264,6 +265,10 @@ namespace WanderAnalysis.Tests
             string capture = WriteSine("primary", 2, 0);
             Assert.IsTrue(Form.OpenPrimary(capture));
             Assert.IsTrue(Form.OpenSecondary(WriteSine("secondary", 200, 0)));
+            Find<NumericUpDown>("numericUpDown_ResetStart").Value = 20;
+            Click("imgBtn_ResetStart");
+            Find<NumericUpDown>("numericUpDown_ResetEnd").Value = 120;
+            Click("imgBtn_ResetEnd");
             ShowMtiePage();
             Find<ComboBox>("comboBox_Mask").SelectedIndex = 1;
             Click("imgBtn_Analyze");
@@ -290,6 +295,10 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual("PASS", Text("lbResult"));
             Assert.AreEqual(2, TieGraph.Data.Length);
             Assert.IsTrue(Find<Control>("imgBtn_Analyze").Visible);
+            // The facts and the TIE view are those of the range analysed.
+            Assert.AreEqual("Start Time: 2023/11/14 22:13:40", Text("label_StartTime_MT"));
+            Assert.AreEqual("Total: 100 s", Text("label_Total_MT"));
+            Assert.AreEqual(20f, TieGraph.MinX);
 
             // A truncated file or one that is not a saved analysis is refused; the window stays usable.
             byte[] bytes = File.ReadAllBytes(file);
@@ -312,28 +321,30 @@ namespace WanderAnalysis.Tests
         }
 
         [Test]
-        public void SuspendedAnalysisSavedReopenedAndContinued()
+        public void TdevRunSuspendedPartWaySavedReopenedAndContinued()
         {
             string capture = WriteSine("primary", 2, 1);
             Assert.IsTrue(Form.OpenPrimary(capture));
             ShowMtiePage();
-            Find<CheckBox>("cBox_PrimaryTDEV").Checked = false;
+            Find<CheckBox>("cBox_PrimaryMTIE").Checked = false;
             Click("imgBtn_Analyze");
             WaitForEnd();
             List<PointF[]> unbroken = Curves();
             Form.Close();
 
-            // A new window whose run is held before its first window, then suspended and saved.
+            // A new window whose run is suspended after its first TDEV window: the worker waits
+            // for the lock it hands a window on under while Suspend is pressed. Then it is saved.
             Form = new FrmMain();
             Form.Show();
             Assert.IsTrue(Form.OpenPrimary(capture));
             ShowMtiePage();
-            Find<CheckBox>("cBox_PrimaryTDEV").Checked = false;
-            object analysis = typeof(MTIETDEVPage).GetField("_analysis", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Page);
-            analysis.GetType().GetMethod("Suspend").Invoke(analysis, null);
+            Find<CheckBox>("cBox_PrimaryMTIE").Checked = false;
+            object tdevLock = AnalysisField("_objTDEV");
+            Monitor.Enter(tdevLock);
             Click("imgBtn_Analyze");
             Click("imgBtn_Suspend");
-            Pump(() => MenuEnabled("menuItem_SaveAnalysis"), 5000);
+            Monitor.Exit(tdevLock);
+            Pump(() => Page.fTDEV_n == 1 && MenuEnabled("menuItem_SaveAnalysis"), 5000);
             string file = Path.Combine(Dir, "suspended.wan");
             Form.SaveAnalysisFile(file);
             Form.Close();

@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using BrasaTor.WanderAnalysis;
 using NUnit.Framework;
+using WanderAnalysis.Analysis;
 
 namespace WanderAnalysis.Tests
 {
@@ -106,6 +107,13 @@ namespace WanderAnalysis.Tests
         public void OpenSecondaryIsDrawnWithThePrimary()
         {
             OpenRamp();
+            // A refused secondary leaves the primary alone, as it was.
+            Assert.IsFalse(Form.OpenSecondary(WriteFile("short", "12345")));
+            Assert.AreEqual("0", Results.Get("HasSecondary"));
+            Find<CheckBox>("checkBox_RemoveOffset").Checked = true;
+            Assert.AreEqual(2, TieGraph.Data.Length);
+            Find<CheckBox>("checkBox_RemoveOffset").Checked = false;
+
             string path = WriteCapture("secondary", 800, 10);
             string folder = Path.GetDirectoryName(path);
             File.WriteAllText(Path.Combine(folder, "type"), "E1 WANDER");
@@ -119,7 +127,13 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual("Test Signal: E1 Balanced", Text("lbSecondTS"));
             Assert.AreEqual("Reference Clock: 10MHz UnBalanced", Text("lbSecondPC"));
             Assert.IsTrue(Find<Control>("pb_Second").Visible);
-            Assert.IsFalse(Form.OpenSecondary(WriteFile("broken2", "x")));
+            // One refused after it, with a rate of 0 that is read before the refusal, leaves it loaded.
+            string zeroRate = Path.Combine(Dir, "zero");
+            ResultsTests.WriteCapture(zeroRate, 1700000000, 0, 0.5f, new long[] { 1, 2, 3 });
+            Assert.IsFalse(Form.OpenSecondary(zeroRate));
+            Assert.AreEqual("1", Results.Get("HasSecondary"));
+            Assert.AreEqual("10", Results.Get("Secondary-Samples per sec"));
+            Assert.AreEqual(2, TieGraph.Data.Length);
         }
 
         [Test]
