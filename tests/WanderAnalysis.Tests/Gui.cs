@@ -92,6 +92,17 @@ namespace WanderAnalysis.Tests
         }
 
         /// <summary>
+        /// Types the analysis range into the TIE page's boxes and presses Start and End.
+        /// </summary>
+        protected void SetRange(decimal start, decimal end)
+        {
+            Find<NumericUpDown>("numericUpDown_ResetStart").Value = start;
+            Click("imgBtn_ResetStart");
+            Find<NumericUpDown>("numericUpDown_ResetEnd").Value = end;
+            Click("imgBtn_ResetEnd");
+        }
+
+        /// <summary>
         /// A binary capture of count samples at rate per second: a ramp of one count per sample
         /// and a sine of 40 counts, with a scale of 0.5 ns per count.
         /// </summary>

@@ -94,10 +94,7 @@ namespace WanderAnalysis.Tests
         {
             Assert.IsTrue(Form.OpenPrimary(WriteSine("primary", 2, 0)));
             Assert.IsTrue(Form.OpenSecondary(WriteSine("secondary", 8, 0)));
-            Find<NumericUpDown>("numericUpDown_ResetStart").Value = 20;
-            Click("imgBtn_ResetStart");
-            Find<NumericUpDown>("numericUpDown_ResetEnd").Value = 120;
-            Click("imgBtn_ResetEnd");
+            SetRange(20, 120);
             ShowMtiePage();
 
             Click("imgBtn_Analyze");
@@ -265,10 +262,7 @@ namespace WanderAnalysis.Tests
             string capture = WriteSine("primary", 2, 0);
             Assert.IsTrue(Form.OpenPrimary(capture));
             Assert.IsTrue(Form.OpenSecondary(WriteSine("secondary", 200, 0)));
-            Find<NumericUpDown>("numericUpDown_ResetStart").Value = 20;
-            Click("imgBtn_ResetStart");
-            Find<NumericUpDown>("numericUpDown_ResetEnd").Value = 120;
-            Click("imgBtn_ResetEnd");
+            SetRange(20, 120);
             ShowMtiePage();
             Find<ComboBox>("comboBox_Mask").SelectedIndex = 1;
             Click("imgBtn_Analyze");

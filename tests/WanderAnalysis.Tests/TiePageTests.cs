@@ -182,10 +182,7 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual(100f, TieGraph.MaxX);
 
             string fullOffset = Text("textBox_Offset");
-            Find<NumericUpDown>("numericUpDown_ResetStart").Value = 20;
-            Click("imgBtn_ResetStart");
-            Find<NumericUpDown>("numericUpDown_ResetEnd").Value = 60;
-            Click("imgBtn_ResetEnd");
+            SetRange(20, 60);
             Assert.AreEqual(20f, TieGraph.MinX);
             Assert.AreEqual(60f, TieGraph.MaxX);
             Assert.AreNotEqual(fullOffset, Text("textBox_Offset"));
