@@ -296,10 +296,14 @@ namespace WanderAnalysis.Analysis
                 {
                     _bHasSecondary = false;
                 }
-                // A save object marked -1 is dropped, so that channel starts from the first window
-                // again.
+                // A save object marked -1 is of a channel whose MTIE had finished: it is dropped
+                // here, and that channel's MTIE is not computed again below.
                 _saveDataObjOfPrimary = (primarySavaData != null && primarySavaData.MTIEIndex == -1) ? null : primarySavaData;
                 _saveDataObjOfSecondary = (secondarySavaData != null && secondarySavaData.MTIEIndex == -1) ? null : secondarySavaData;
+                // Until a channel's next window, a save hands on the state this run starts from:
+                // the one given, or none for a new run.
+                _primaryDataStuct = ToStruct(primarySavaData);
+                _secondaryDataStuct = ToStruct(secondarySavaData);
 
                 lock (_objMTIE)
                 {
@@ -461,14 +465,15 @@ namespace WanderAnalysis.Analysis
                         Thread.Sleep(10);
                     }
                 }
-                // A run that starts from the first window starts its TDEV extremes afresh, as the
-                // MTIE ones are at the first window; a run resumed from a saved state keeps them.
-                if (_saveDataObjOfPrimary == null)
+                // A run that starts from the first window starts its MTIE and TDEV extremes
+                // afresh; a run resumed from a saved state keeps them.
+                if (primarySavaData == null)
                 {
-                    _dTdevMinNum = double.MaxValue;
-                    _dTdevMaxNum = double.MinValue;
+                    _dMtieMinNum = _dTdevMinNum = double.MaxValue;
+                    _dMtieMaxNum = _dTdevMaxNum = double.MinValue;
                 }
-                _bIsPrimaryMTIEStop = _bIsSecondaryMTIEStop = !bIsComputeMTIE;
+                _bIsPrimaryMTIEStop = !bIsComputeMTIE || _primaryDataStuct.MTIEIndex == -1;
+                _bIsSecondaryMTIEStop = !bIsComputeMTIE || _secondaryDataStuct.MTIEIndex == -1;
                 _bIsPrimaryTDEVStop = _bIsSecondaryTDEVStop = !bIsComputeTDEV;
                 _bIsStop = false;
 
@@ -560,6 +565,18 @@ namespace WanderAnalysis.Analysis
         public StructForSave GetSecondaryStructData()
         {
             return _secondaryDataStuct;
+        }
+        /// <summary>
+        /// The snapshot of a save object; none gives the state of a run before its first window.
+        /// </summary>
+        private static StructForSave ToStruct(SaveAnalysisData data)
+        {
+            if (data == null)
+            {
+                return new StructForSave();
+            }
+            return new StructForSave(data.MTIEIndex, data.LastMinResult0, data.LastMinResult1,
+                data.LastMaxResult0, data.LastMaxResult1, data.LastResultN0, data.LastResultN1);
         }
         /// <summary>
         /// 获取MTIE、TDEV最大小值
@@ -1259,7 +1276,9 @@ namespace WanderAnalysis.Analysis
                 float yMaxData = GetMaxMTIE(true);//获得primary的最大mtie值，因为_sampleMTIEIndex的值是从小到大排列的，MTIE逐渐增大，如果在之前值已经和最大值相同，则循环可以结束，不必算完
                 if (_sampleMTIEIndex != null)
                 {
-                    int i = 0;
+                    // A state saved at index 1 holds the first seed window, so only the second is
+                    // computed again.
+                    int i = (_saveDataObjOfPrimary != null && _saveDataObjOfPrimary.MTIEIndex == 1) ? 1 : 0;
                     int offsetClusterSize = clusterSize - 1;//处理两个超出范围
                     //MTIE定义分两步，第一步：结果可信的判断
                     for (; i < Math.Min(2, _sampleMTIEIndex.Length); ++i)
@@ -1344,21 +1363,15 @@ namespace WanderAnalysis.Analysis
                                 fMTie = fMTieTemp;//记录最大差值
                             }
                         }
-                        if (i == 0)
+                        // The extremes are shared with the other channel's worker, so StartFast
+                        // starts them afresh and each window only widens them.
+                        if ((_dMtieMinNum - fMTie) > 0)
                         {
                             _dMtieMinNum = fMTie;
-                            _dMtieMaxNum = fMTie;
                         }
-                        else
+                        if ((_dMtieMaxNum - fMTie) < 0)
                         {
-                            if ((_dMtieMinNum - fMTie) > 0)
-                            {
-                                _dMtieMinNum = fMTie;
-                            }
-                            if ((_dMtieMaxNum - fMTie) < 0)
-                            {
-                                _dMtieMaxNum = fMTie;
-                            }
+                            _dMtieMaxNum = fMTie;
                         }
 
                         lock (_objMTIE)
@@ -1562,9 +1575,8 @@ namespace WanderAnalysis.Analysis
                     _dMtieMaxNum = yMaxData;
                 }
 
-                // Written only when the run was not stopped, with index -1. StartFast treats a
-                // save object whose MTIEIndex is -1 as absent, so a completed run is recomputed
-                // from the first window.
+                // Written only when the run was not stopped, with index -1. A run resumed from a
+                // save object whose MTIEIndex is -1 leaves this channel's MTIE as it is.
                 _primaryDataStuct = new StructForSave(-1, minData0, minData1, maxData0, maxData1, iOldN0, iOldN1);
             }
             catch (Exception ex)
@@ -1611,7 +1623,7 @@ namespace WanderAnalysis.Analysis
                 float yMaxData = GetMaxMTIE(false);
                 if (_sampleMTIEIndex != null)
                 {
-                    int i = 0;
+                    int i = (_saveDataObjOfSecondary != null && _saveDataObjOfSecondary.MTIEIndex == 1) ? 1 : 0;
                     int offsetClusterSize = clusterSize - 1;//处理两个超出范围
                     for (; i < Math.Min(2, _sampleMTIEIndex.Length); ++i)
                     {
@@ -1685,21 +1697,15 @@ namespace WanderAnalysis.Analysis
                                 fMTie = fMTieTemp;
                             }
                         }
-                        if (i == 0)
+                        // The extremes are shared with the other channel's worker, so StartFast
+                        // starts them afresh and each window only widens them.
+                        if ((_dMtieMinNum - fMTie) > 0)
                         {
                             _dMtieMinNum = fMTie;
-                            _dMtieMaxNum = fMTie;
                         }
-                        else
+                        if ((_dMtieMaxNum - fMTie) < 0)
                         {
-                            if ((_dMtieMinNum - fMTie) > 0)
-                            {
-                                _dMtieMinNum = fMTie;
-                            }
-                            if ((_dMtieMaxNum - fMTie) < 0)
-                            {
-                                _dMtieMaxNum = fMTie;
-                            }
+                            _dMtieMaxNum = fMTie;
                         }
 
                         lock (_objMTIE)

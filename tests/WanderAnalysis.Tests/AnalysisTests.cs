@@ -185,6 +185,17 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual(0.0, num.DTdevMinNum);
             Assert.AreEqual(0.0, num.DTdevMaxNum);
             Assert.AreEqual(-1, again.Analysis.GetPrimaryStructData().MTIEIndex);
+
+            // Resumed from states saved once MTIE was done, on both channels: MTIE is left as it
+            // is, TDEV runs, and a later save still says that MTIE is done.
+            Results.Set("HasSecondary", "1");
+            SaveAnalysisData done = new SaveAnalysisData(-1, null, null, null, null, -1, -1);
+            Run resumed = new Run();
+            Assert.IsTrue(resumed.Analysis.StartFast(true, true, windows, windows, 0, 100, 1, 1, 0, Ramp(100), step, done, done));
+            resumed.WaitEnd();
+            Assert.AreEqual(0, resumed.PrimaryMTIE.Count + resumed.SecondaryMTIE.Count);
+            Assert.AreEqual(9, resumed.SecondaryTDEV.Count);
+            Assert.AreEqual(-1, resumed.Analysis.GetSecondaryStructData().MTIEIndex);
         }
 
         [Test]

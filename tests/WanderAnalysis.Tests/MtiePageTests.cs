@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using BrasaTor.WanderAnalysis;
 using BrasaTor.WanderAnalysis.CustomControls.Graph;
 using NUnit.Framework;
+using WanderAnalysis.Analysis;
 using WanderAnalysis.Analysis.Mask;
 
 namespace WanderAnalysis.Tests
@@ -144,6 +145,14 @@ namespace WanderAnalysis.Tests
             return analysis.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(analysis);
         }
 
+        /// <summary>
+        /// The index of the primary MTIE state that a save hands on: -1 once MTIE is done.
+        /// </summary>
+        private int MtieState()
+        {
+            return ((StructForSave)AnalysisField("_primaryDataStuct")).MTIEIndex;
+        }
+
         [Test]
         public void SuspendContinueAndStop()
         {
@@ -165,14 +174,32 @@ namespace WanderAnalysis.Tests
             Assert.IsTrue(MenuEnabled("menuItem_OpenPrimary"));
             Assert.IsTrue(Page.DataInfo.IsValid);
             Pump(() => AnalysisField("_threadReceive") == null, 10000);
+            List<PointF[]> unbroken = Curves();
 
-            Click("imgBtn_Analyze");
+            // A run stopped after its second MTIE window: each time the worker computes a window,
+            // then waits for the lock it hands the window on under while Suspend is pressed.
+            object mtieLock = AnalysisField("_objMTIE");
+            for (int window = 1; window <= 2; window++)
+            {
+                double before = (double)AnalysisField("_dMtieMaxNum");
+                Monitor.Enter(mtieLock);
+                Click(window == 1 ? "imgBtn_Analyze" : "imgBtn_Suspend");
+                Pump(() => (double)AnalysisField("_dMtieMaxNum") != before, 5000);
+                Click("imgBtn_Suspend");
+                Monitor.Exit(mtieLock);
+                Pump(() => MtieState() == window, 5000);
+            }
             Assert.AreEqual(false, AnalysisField("_bIsStop"));
             Click("imgBtn_Stop");
             Assert.AreEqual(true, AnalysisField("_bIsStop"));
             Assert.IsTrue(Find<Control>("imgBtn_Analyze").Visible);
             Assert.IsTrue(MenuEnabled("menuItem_OpenPrimary"));
             Pump(() => AnalysisField("_threadReceive") == null, 10000);
+            // Saved, then analysed anew: the new run starts from the first window.
+            Form.SaveAnalysisFile(Path.Combine(Dir, "stopped.wan"));
+            Click("imgBtn_Analyze");
+            WaitForEnd();
+            Assert.AreEqual(unbroken, Curves());
 
             // Closing the window stops a live run.
             MTIETDEVPage page = Page;
@@ -314,31 +341,32 @@ namespace WanderAnalysis.Tests
             Assert.IsTrue(Form.OpenPrimary(capture));
         }
 
-        [Test]
-        public void TdevRunSuspendedPartWaySavedReopenedAndContinued()
+        /// <summary>
+        /// Analyses the capture unbroken. Then, in a new window, the worker that hands its windows
+        /// on under the analysis lock named waits for it until ready() holds and Suspend is
+        /// pressed; once shown() holds, the analysis is saved, and continued in a third window.
+        /// The curves must equal the unbroken ones, each window once.
+        /// </summary>
+        private void SuspendedSavedReopenedAndContinued(string capture, string heldLock, Func<bool> ready, Func<bool> shown)
         {
-            string capture = WriteSine("primary", 2, 1);
             Assert.IsTrue(Form.OpenPrimary(capture));
             ShowMtiePage();
-            Find<CheckBox>("cBox_PrimaryMTIE").Checked = false;
             Click("imgBtn_Analyze");
             WaitForEnd();
             List<PointF[]> unbroken = Curves();
             Form.Close();
 
-            // A new window whose run is suspended after its first TDEV window: the worker waits
-            // for the lock it hands a window on under while Suspend is pressed. Then it is saved.
             Form = new FrmMain();
             Form.Show();
             Assert.IsTrue(Form.OpenPrimary(capture));
             ShowMtiePage();
-            Find<CheckBox>("cBox_PrimaryMTIE").Checked = false;
-            object tdevLock = AnalysisField("_objTDEV");
-            Monitor.Enter(tdevLock);
+            object held = AnalysisField(heldLock);
+            Monitor.Enter(held);
             Click("imgBtn_Analyze");
+            Pump(ready, 5000);
             Click("imgBtn_Suspend");
-            Monitor.Exit(tdevLock);
-            Pump(() => Page.fTDEV_n == 1 && MenuEnabled("menuItem_SaveAnalysis"), 5000);
+            Monitor.Exit(held);
+            Pump(() => shown() && MenuEnabled("menuItem_SaveAnalysis"), 5000);
             string file = Path.Combine(Dir, "suspended.wan");
             Form.SaveAnalysisFile(file);
             Form.Close();
@@ -351,11 +379,33 @@ namespace WanderAnalysis.Tests
             Assert.IsTrue(Find<Control>("imgBtn_Stop").Visible);
             Click("imgBtn_Suspend");
             WaitForEnd();
-            Assert.AreEqual(unbroken.Count, MtieGraph.Data.Length);
-            for (int i = 0; i < unbroken.Count; i++)
+            Assert.AreEqual(unbroken, Curves());
+        }
+
+        [Test]
+        public void RunSuspendedAfterMtieFinishedSavedReopenedAndContinued()
+        {
+            // Noise of one count and a step of 1002 counts between samples 999 and 1000, the whole
+            // spread: MTIE is done at its first window, and TDEV is held after its first.
+            long[] counts = new long[2000];
+            for (int i = 0; i < counts.Length; i++)
             {
-                CollectionAssert.AreEqual(unbroken[i], MtieGraph.Data[i].Data, "series " + i);
+                counts[i] = i % 3 - 1 + (i < 1000 ? 0 : 1000);
             }
+            counts[1000] = 1001;
+            string capture = Path.Combine(Dir, "step");
+            ResultsTests.WriteCapture(capture, 1700000000, 10, 0.5f, counts);
+            SuspendedSavedReopenedAndContinued(capture, "_objTDEV", () => MtieState() == -1,
+                () => Page.fMTIE_n == 1998 && Page.fTDEV_n == 1);
+        }
+
+        [Test]
+        public void RunSuspendedAfterTdevFinishedSavedReopenedAndContinued()
+        {
+            // Of 3001 samples, TDEV closes at a third of 3000, the window of 1000 in the list; MTIE
+            // is held after its first window.
+            SuspendedSavedReopenedAndContinued(WriteCapture("ramp", 3001, 1), "_objMTIE", () => (bool)AnalysisField("_bIsPrimaryTDEVStop"),
+                () => Page.fMTIE_n == 1 && Page.fTDEV_n == 1000);
         }
 
         [Test]
