@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Threading;
 using NUnit.Framework;
 using WanderAnalysis.Analysis;
@@ -52,9 +53,19 @@ namespace WanderAnalysis.Tests
                 get { lock (this) { return PrimaryMTIE.Count; } }
             }
 
+            /// <summary>
+            /// Waits until the run has ended and its analysis takes a new start: the receive loop
+            /// raises ReceiveEnd before it lets go of the run.
+            /// </summary>
             public void WaitEnd()
             {
                 Assert.IsTrue(Ended.WaitOne(120000), "the run did not end");
+                Assert.IsTrue(SpinWait.SpinUntil(() => Field("_threadReceive") == null, 10000), "the run was not let go");
+            }
+
+            public object Field(string name)
+            {
+                return typeof(global::WanderAnalysis.Analysis.Analysis).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Analysis);
             }
         }
 
@@ -198,55 +209,77 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual(-1, resumed.Analysis.GetSecondaryStructData().MTIEIndex);
         }
 
+        private static bool StartFast(Run run, float[] data)
+        {
+            return run.Analysis.StartFast(true, false, Windows(data.Length), null, 0, data.Length, 1, 1, 0, data, null, null, null);
+        }
+
+        /// <summary>
+        /// Starts the run and leaves it suspended after the given number of MTIE windows, whatever
+        /// the machine's speed: after each window the worker waits for the lock it hands windows on
+        /// under, which is held until Suspend is pressed.
+        /// </summary>
+        private static void SuspendAfter(Run run, int windows, float[] data)
+        {
+            object mtieLock = run.Field("_objMTIE");
+            for (int window = 1; window <= windows; window++)
+            {
+                double before = (double)run.Field("_dMtieMaxNum");
+                Monitor.Enter(mtieLock);
+                if (window == 1)
+                {
+                    Assert.IsTrue(StartFast(run, data));
+                }
+                else
+                {
+                    run.Analysis.Continue();
+                }
+                bool computed = SpinWait.SpinUntil(() => (double)run.Field("_dMtieMaxNum") != before, 60000);
+                run.Analysis.Suspend();
+                Monitor.Exit(mtieLock);
+                Assert.IsTrue(computed, "window " + window + " was not computed");
+                Assert.IsTrue(SpinWait.SpinUntil(() => run.Analysis.GetPrimaryStructData().MTIEIndex == window, 60000));
+            }
+        }
+
         [Test]
         public void SuspendHoldsAndContinueResumes()
         {
             Results.Set("HasSecondary", "0");
             float[] data = Ramp(4000000);
-            int[] windows = Windows(data.Length);
             Run unbroken = new Run();
-            Assert.IsTrue(unbroken.Analysis.StartFast(true, false, windows, null, 0, data.Length, 1, 1, 0, data, null, null, null));
+            Assert.IsTrue(StartFast(unbroken, data));
             unbroken.WaitEnd();
 
+            // Suspended after two windows: both are handed on, then nothing while suspended.
             Run run = new Run();
-            Assert.IsTrue(run.Analysis.StartFast(true, false, windows, null, 0, data.Length, 1, 1, 0, data, null, null, null));
-            SpinWait.SpinUntil(() => run.MTIECount >= 3, 60000);
-            run.Analysis.Suspend();
+            SuspendAfter(run, 2, data);
+            Assert.IsTrue(SpinWait.SpinUntil(() => run.MTIECount == 2, 60000), "the windows computed were not handed on");
             Thread.Sleep(2500);
-            int held = run.MTIECount;
-            Thread.Sleep(2500);
-            Assert.AreEqual(held, run.MTIECount, "points arrived while suspended");
-            Assert.Less(held, unbroken.PrimaryMTIE.Count);
+            Assert.AreEqual(2, run.MTIECount, "points arrived while suspended");
+            Assert.Less(run.MTIECount, unbroken.PrimaryMTIE.Count);
 
             run.Analysis.Continue();
             run.WaitEnd();
             CollectionAssert.AreEqual(unbroken.PrimaryMTIE, run.PrimaryMTIE);
 
-            // Stop once a window is computed that has not been handed on yet, and hand the saved
-            // state to a new start: that window still arrives, and the two parts make the whole curve.
+            // Stopped while suspended after the third window, the first composed one, which the
+            // last pass hands on if it has not gone yet. The saved state, handed to a new start,
+            // makes the rest: the two parts make the whole curve.
             Run first = new Run();
-            bool stopped = false;
-            first.Analysis.ReceiveData += delegate
-            {
-                if (!stopped && first.MTIECount > 0)
-                {
-                    stopped = true;
-                    SpinWait.SpinUntil(() => first.Analysis.GetPrimaryStructData().MTIEIndex > first.MTIECount
-                        || first.Analysis.GetPrimaryStructData().MTIEIndex == -1, 60000);
-                    first.Analysis.Stop();
-                }
-            };
-            Assert.IsTrue(first.Analysis.StartFast(true, false, windows, null, 0, data.Length, 1, 1, 0, data, null, null, null));
+            SuspendAfter(first, 3, data);
+            first.Analysis.Stop();
             first.WaitEnd();
             Assert.IsFalse(first.Analysis.IsPrimaryAnalysisFinish);
             StructForSave state = first.Analysis.GetPrimaryStructData();
             SaveAnalysisData saved = new SaveAnalysisData(state.MTIEIndex, state.LastMinResult0, state.LastMinResult1,
                 state.LastMaxResult0, state.LastMaxResult1, state.LastResultN0, state.LastResultN1);
             saved = saved.DeSerialize(saved.Serialize());
-            Assert.AreEqual(first.PrimaryMTIE.Count, saved.MTIEIndex);
+            Assert.AreEqual(3, saved.MTIEIndex);
+            Assert.AreEqual(3, first.PrimaryMTIE.Count);
 
             Run second = new Run();
-            Assert.IsTrue(second.Analysis.StartFast(true, false, windows, null, 0, data.Length, 1, 1, 0, data, null, saved, null));
+            Assert.IsTrue(second.Analysis.StartFast(true, false, Windows(data.Length), null, 0, data.Length, 1, 1, 0, data, null, saved, null));
             second.WaitEnd();
             List<PointF> joined = new List<PointF>(first.PrimaryMTIE);
             joined.AddRange(second.PrimaryMTIE);

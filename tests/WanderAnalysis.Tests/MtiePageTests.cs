@@ -59,9 +59,14 @@ namespace WanderAnalysis.Tests
             }
         }
 
+        /// <summary>
+        /// Waits until the page shows the run's end and the analysis takes a new start: the
+        /// receive loop raises ReceiveEnd before it lets go of the run.
+        /// </summary>
         protected void WaitForEnd()
         {
-            Pump(() => Find<Control>("imgBtn_Analyze").Visible && !Find<Control>("imgBtn_Stop").Visible, 60000);
+            Pump(() => Find<Control>("imgBtn_Analyze").Visible && !Find<Control>("imgBtn_Stop").Visible
+                && AnalysisField("_threadReceive") == null, 60000);
         }
 
         /// <summary>
@@ -173,18 +178,18 @@ namespace WanderAnalysis.Tests
             WaitForEnd();
             Assert.IsTrue(MenuEnabled("menuItem_OpenPrimary"));
             Assert.IsTrue(Page.DataInfo.IsValid);
-            Pump(() => AnalysisField("_threadReceive") == null, 10000);
             List<PointF[]> unbroken = Curves();
 
             // A run stopped after its second MTIE window: each time the worker computes a window,
-            // then waits for the lock it hands the window on under while Suspend is pressed.
+            // then waits for the lock it hands the window on under while Suspend is pressed. The
+            // start sets the extremes afresh, to double.MinValue, before the first window.
             object mtieLock = AnalysisField("_objMTIE");
             for (int window = 1; window <= 2; window++)
             {
                 double before = (double)AnalysisField("_dMtieMaxNum");
                 Monitor.Enter(mtieLock);
                 Click(window == 1 ? "imgBtn_Analyze" : "imgBtn_Suspend");
-                Pump(() => (double)AnalysisField("_dMtieMaxNum") != before, 5000);
+                Pump(() => (double)AnalysisField("_dMtieMaxNum") != before && (double)AnalysisField("_dMtieMaxNum") != double.MinValue, 5000);
                 Click("imgBtn_Suspend");
                 Monitor.Exit(mtieLock);
                 Pump(() => MtieState() == window, 5000);
@@ -343,8 +348,9 @@ namespace WanderAnalysis.Tests
 
         /// <summary>
         /// Analyses the capture unbroken. Then, in a new window, the worker that hands its windows
-        /// on under the analysis lock named waits for it until ready() holds and Suspend is
-        /// pressed; once shown() holds, the analysis is saved, and continued in a third window.
+        /// on under the analysis lock named waits for it until ready() holds, which must include
+        /// that worker's first window computed, and Suspend is pressed; once shown() holds, the
+        /// analysis is saved, and continued in a third window.
         /// The curves must equal the unbroken ones, each window once.
         /// </summary>
         private void SuspendedSavedReopenedAndContinued(string capture, string heldLock, Func<bool> ready, Func<bool> shown)
@@ -395,7 +401,8 @@ namespace WanderAnalysis.Tests
             counts[1000] = 1001;
             string capture = Path.Combine(Dir, "step");
             ResultsTests.WriteCapture(capture, 1700000000, 10, 0.5f, counts);
-            SuspendedSavedReopenedAndContinued(capture, "_objTDEV", () => MtieState() == -1,
+            SuspendedSavedReopenedAndContinued(capture, "_objTDEV",
+                () => MtieState() == -1 && (double)AnalysisField("_dTdevMaxNum") != double.MinValue,
                 () => Page.fMTIE_n == 1998 && Page.fTDEV_n == 1);
         }
 
@@ -404,7 +411,8 @@ namespace WanderAnalysis.Tests
         {
             // Of 3001 samples, TDEV closes at a third of 3000, the window of 1000 in the list; MTIE
             // is held after its first window.
-            SuspendedSavedReopenedAndContinued(WriteCapture("ramp", 3001, 1), "_objMTIE", () => (bool)AnalysisField("_bIsPrimaryTDEVStop"),
+            SuspendedSavedReopenedAndContinued(WriteCapture("ramp", 3001, 1), "_objMTIE",
+                () => (bool)AnalysisField("_bIsPrimaryTDEVStop") && (double)AnalysisField("_dMtieMaxNum") != double.MinValue,
                 () => Page.fMTIE_n == 1 && Page.fTDEV_n == 1000);
         }
 
