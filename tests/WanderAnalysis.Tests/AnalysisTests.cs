@@ -209,9 +209,12 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual(-1, resumed.Analysis.GetSecondaryStructData().MTIEIndex);
         }
 
-        private static bool StartFast(Run run, float[] data)
+        /// <summary>
+        /// Starts MTIE alone on the whole capture, from the saved state if one is given.
+        /// </summary>
+        private static bool StartFast(Run run, float[] data, SaveAnalysisData saved = null)
         {
-            return run.Analysis.StartFast(true, false, Windows(data.Length), null, 0, data.Length, 1, 1, 0, data, null, null, null);
+            return run.Analysis.StartFast(true, false, Windows(data.Length), null, 0, data.Length, 1, 1, 0, data, null, saved, null);
         }
 
         /// <summary>
@@ -279,7 +282,7 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual(3, first.PrimaryMTIE.Count);
 
             Run second = new Run();
-            Assert.IsTrue(second.Analysis.StartFast(true, false, Windows(data.Length), null, 0, data.Length, 1, 1, 0, data, null, saved, null));
+            Assert.IsTrue(StartFast(second, data, saved));
             second.WaitEnd();
             List<PointF> joined = new List<PointF>(first.PrimaryMTIE);
             joined.AddRange(second.PrimaryMTIE);
