@@ -150,6 +150,12 @@ namespace WanderAnalysis.Analysis
         {
             try
             {
+                // A non-null receive thread means the previous run is still reporting, so a second
+                // run is refused before anything of the first is replaced.
+                if (_threadReceive != null)
+                {
+                    return false;
+                }
                 lock (_objMTIE)
                 {
                     _primaryMTIEData.Clear();
@@ -166,12 +172,12 @@ namespace WanderAnalysis.Analysis
                     return false;
                 }
 
-                // The output length is the time span times the rate, clipped to the input length.
-                // For example, 2 s to 12 s at 10 samples/s gives 100 slots.
+                // The output length is the time span times the rate, clipped to the input from the
+                // start on. For example, 2 s to 12 s at 10 samples/s gives 100 slots.
                 _fPrimaryData = new float[(int)((float)(endTime - startTime) * sampling)];
-                if (_fPrimaryData.Length > fAllData.Length)
+                if (_fPrimaryData.Length > fAllData.Length - (int)(startTime * sampling))
                 {
-                    _fPrimaryData = new float[fAllData.Length];
+                    _fPrimaryData = new float[fAllData.Length - (int)(startTime * sampling)];
                 }
                 // The first sample index in the full record. For example, startTime 2.5 s at 10
                 // samples/s gives 25.
@@ -201,13 +207,6 @@ namespace WanderAnalysis.Analysis
                     return false;
                 }
 
-                // A non-null receive thread means the previous run is still reporting, so a second
-                // run is refused rather than started alongside it.
-                if (_threadReceive != null)
-                {
-                    return false;
-                }
-
                 // Raising the stop flags alone does not end the threads. This loop waits until
                 // each worker's finally block has cleared its thread field.
                 if (_threadPrimaryMTIE != null || _threadSecondaryMTIE != null)
@@ -233,6 +232,8 @@ namespace WanderAnalysis.Analysis
                 _bIsPrimaryMTIEStop = _bIsSecondaryMTIEStop = !bIsComputeMTIE;
                 _bIsPrimaryTDEVStop = _bIsSecondaryTDEVStop = !bIsComputeTDEV;
                 _bIsStop = false;
+                // A regular run computes the primary alone, whatever an earlier fast run had.
+                _bHasSecondary = false;
                 if (!_bIsPrimaryMTIEStop)
                 {
                     _threadPrimaryMTIE = new Thread(GetMTIE_DoWork);//启线程一 方法GetMTIE_DoWork
@@ -285,6 +286,10 @@ namespace WanderAnalysis.Analysis
         {
             try
             {
+                if (_threadReceive != null)
+                {
+                    return false;
+                }
                 // The presence of a second channel is taken from the shared Results store, not
                 // from the arguments. A non-null secondaryAllData is ignored when HasSecondary is
                 // not "1".
@@ -417,11 +422,6 @@ namespace WanderAnalysis.Analysis
                     {
                         _fSecondaryData = null;
                     }
-                }
-
-                if (_threadReceive != null)
-                {
-                    return false;
                 }
 
                 // Here the previous workers are aborted and their fields are cleared directly, so
@@ -1884,10 +1884,11 @@ namespace WanderAnalysis.Analysis
                 _bIsSecondaryMTIEStop = true;
                 if (_threadSecondaryMTIE != null)
                 {
-                    // The thread aborts itself from its own finally block. That is why the field
-                    // check comes first and the field is cleared after the call.
-                    _threadSecondaryMTIE.Abort(_threadSecondaryMTIE.ThreadState);
+                    // The thread aborts itself from its own finally block, and the abort ends it
+                    // there, so the field is cleared before the call.
+                    Thread thread = _threadSecondaryMTIE;
                     _threadSecondaryMTIE = null;
+                    thread.Abort(thread.ThreadState);
                 }
             }
         }
@@ -2074,8 +2075,11 @@ namespace WanderAnalysis.Analysis
                 _bIsSecondaryTDEVStop = true;
                 if (_threadSecondaryTDEV != null)
                 {
-                    _threadSecondaryTDEV.Abort(_threadSecondaryTDEV.ThreadState);
+                    // The thread aborts itself from its own finally block, and the abort ends it
+                    // there, so the field is cleared before the call.
+                    Thread thread = _threadSecondaryTDEV;
                     _threadSecondaryTDEV = null;
+                    thread.Abort(thread.ThreadState);
                 }
             }
         }

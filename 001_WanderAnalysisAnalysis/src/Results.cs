@@ -366,7 +366,7 @@ namespace WanderAnalysis.Analysis
                                                 tmpValue = 0;
                                                 // An unparsable period stays 0. The stored rate then
                                                 // becomes "0" instead of a division by zero.
-                                                float.TryParse(data[1].Trim(), out tmpValue);
+                                                float.TryParse(data[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out tmpValue);
                                                 _results["calnex-period"] = tmpValue.ToString();
                                                 // Rate is the reciprocal of the period, rounded to a
                                                 // whole number. For example, period 0.1 gives "10".
@@ -489,12 +489,12 @@ namespace WanderAnalysis.Analysis
                 foreach (string key in head.Keys)
                 {
                     // A "start time" key is taken as the full start only until a start date has
-                    // been seen. After that it is kept as the time part.
+                    // been seen. After that it is kept as the time part; "end time" likewise.
                     if(string.IsNullOrEmpty(tmpDate) && key.Contains("Start Time".ToLower()))
                     {
                         _results[prefix + "Start Time"] = head[key];
                     }
-                    else if (key.Contains("End Time".ToLower()))
+                    else if (string.IsNullOrEmpty(tmpDate2) && key.Contains("End Time".ToLower()))
                     {
                         _results[prefix + "End Time"] = head[key];
                     }
@@ -600,11 +600,15 @@ namespace WanderAnalysis.Analysis
                     }
                 }
 
-                // A separate date and time, when both are present, override any start time set
-                // above.
+                // A separate date and time, when both are present, override any start or end time
+                // set above.
                 if (!string.IsNullOrEmpty(tmpDate) && !string.IsNullOrEmpty(tmpTime))
                 {
                     _results[prefix + "Start Time"] = tmpDate + " " + tmpTime;
+                }
+                if (!string.IsNullOrEmpty(tmpDate2) && !string.IsNullOrEmpty(tmpTime2))
+                {
+                    _results[prefix + "End Time"] = tmpDate2 + " " + tmpTime2;
                 }
             }
             catch

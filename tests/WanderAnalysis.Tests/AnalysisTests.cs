@@ -183,6 +183,17 @@ namespace WanderAnalysis.Tests
             Assert.IsTrue(run.Analysis.IsSecondaryAnalysisFinish);
             Assert.Greater(run.Batches, 0);
 
+            // A regular start of the same object computes the primary alone, and ends.
+            Run regular = new Run(run.Analysis);
+            bool started = false;
+            Thread starting = new Thread(() => started = regular.Analysis.Start(true, false, windows, null, 0, 0, 100, 1, Ramp(100)));
+            starting.IsBackground = true;
+            starting.Start();
+            Assert.IsTrue(starting.Join(10000), "the start waits for a worker that has ended");
+            Assert.IsTrue(started);
+            regular.WaitEnd();
+            CollectionAssert.AreEqual(expectedMTIE, regular.PrimaryMTIE);
+
             // A later run of the same object, without a secondary: the secondary data is ignored,
             // and the extremes are those of this run.
             Results.Set("HasSecondary", "0");
@@ -287,6 +298,35 @@ namespace WanderAnalysis.Tests
             List<PointF> joined = new List<PointF>(first.PrimaryMTIE);
             joined.AddRange(second.PrimaryMTIE);
             CollectionAssert.AreEqual(unbroken.PrimaryMTIE, joined);
+        }
+
+        [Test]
+        public void AStartDuringARunIsRefusedAndLeavesTheRunAlone()
+        {
+            Results.Set("HasSecondary", "0");
+            int[] windows = Windows(100);
+            Run run = new Run();
+            object mtieLock = run.Field("_objMTIE");
+            Monitor.Enter(mtieLock);
+            try
+            {
+                Assert.IsTrue(run.Analysis.StartFast(true, false, windows, null, 0, 100, 1, 1, 0, Ramp(100), null, null, null));
+                Assert.IsTrue(SpinWait.SpinUntil(() => (double)run.Field("_dMtieMaxNum") != double.MinValue, 60000));
+                Assert.IsFalse(run.Analysis.StartFast(true, false, windows, null, 0, 100, 1, 1, 0, new float[100], null, null, null));
+                Assert.IsFalse(run.Analysis.Start(true, false, windows, null, 0, 0, 100, 1, new float[100]));
+            }
+            finally
+            {
+                Monitor.Exit(mtieLock);
+            }
+            run.WaitEnd();
+            List<PointF> expected = new List<PointF>();
+            foreach (int k in windows)
+            {
+                expected.Add(new PointF(k, k));
+            }
+            expected.Add(new PointF(98, 98));
+            CollectionAssert.AreEqual(expected, run.PrimaryMTIE);
         }
 
         [Test]

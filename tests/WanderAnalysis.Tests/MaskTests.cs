@@ -70,6 +70,37 @@ namespace WanderAnalysis.Tests
         }
 
         [Test]
+        public void ImpliedProductsAndNegativeExponentsBuild()
+        {
+            UserMask mask = new UserMask("Implied\nMTIE\n0<X<=1,X^0.8+75.2X^0.45\n1<X<=10,2X^0.5\nEND\nTDEV\n0<X<=10,29X^0.48+2898X^-0.48\nEND\n");
+            Assert.IsTrue(mask.BuildUserMethod());
+
+            float min, max;
+            PointF[] mtie = mask.GetMTIEData(new float[] { 0.5f, 4f }, out min, out max);
+            Assert.AreEqual(Math.Pow(0.5, 0.8) + 75.2 * Math.Pow(0.5, 0.45), mtie[0].Y, 1e-4);
+            Assert.AreEqual(4f, mtie[1].Y, 1e-5);
+            PointF[] tdev = mask.GetTDEVData(new float[] { 2f }, out min, out max);
+            Assert.AreEqual(29 * Math.Pow(2, 0.48) + 2898 * Math.Pow(2, -0.48), tdev[0].Y, 1e-2);
+        }
+
+        [Test]
+        public void FallingMaskGivesItsMinimumAndMaximum()
+        {
+            UserMask mask = new UserMask("Falling\nMTIE\n0<X<=10,100-X\nEND\nTDEV\n0<X<=10,50-X\nEND\n");
+            Assert.IsTrue(mask.BuildUserMethod());
+
+            float min, max;
+            mask.GetMTIEData(new float[] { 1f, 2f, 3f }, out min, out max);
+            Assert.AreEqual(new float[] { 97f, 99f }, new float[] { min, max });
+            mask.GetTDEVData(new float[] { 1f, 2f, 3f }, out min, out max);
+            Assert.AreEqual(new float[] { 47f, 49f }, new float[] { min, max });
+            mask.GetMTIEData(1f, 3f, 1f, out min, out max);
+            Assert.AreEqual(new float[] { 97f, 99f }, new float[] { min, max });
+            mask.GetTDEVData(1f, 3f, 1f, out min, out max);
+            Assert.AreEqual(new float[] { 47f, 49f }, new float[] { min, max });
+        }
+
+        [Test]
         public void FormulaWithANameIsNeverCompiled()
         {
             UserMask mask = new UserMask("Named\nMTIE\n0.1<=X<=1,FOO(X)\nEND\nTDEV\n0.1<=X<=1,3\nEND\n");

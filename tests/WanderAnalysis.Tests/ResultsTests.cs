@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using NUnit.Framework;
 using WanderAnalysis.Analysis;
 
@@ -127,6 +129,20 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual("0.25", Results.Get("calnex-period"));
             Assert.AreEqual("TIE SyncE B", Results.Get("Secondary-Test Signal"));
             Assert.AreEqual("02/01/2024 03:04:05", Results.Get("Secondary-Start Time"));
+
+            // The period reads the same where the decimal separator is a comma.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Results.Clear();
+                Assert.IsTrue(Results.ReadFile(path, false, ResultsType.TIE));
+                Assert.AreEqual("4", Results.Get("Secondary-Samples per sec"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -349,9 +349,9 @@ namespace WanderAnalysis.Analysis.Mask
                     // Inserts the implied multiplication between a digit and X on either side. For
                     // example, "29X" becomes "29*X" and "X2" becomes "X*2". The index is moved
                     // past each inserted '*'.
-                    while ((iIndex = strExpr.IndexOf(_X, iIndex)) > 0)
+                    while ((iIndex = strExpr.IndexOf(_X, iIndex)) >= 0)
                     {
-                        if (iIndex - 1 > 0 && '0' <= strExpr[iIndex - 1] && strExpr[iIndex - 1] <= '9')
+                        if (iIndex - 1 >= 0 && '0' <= strExpr[iIndex - 1] && strExpr[iIndex - 1] <= '9')
                         {
                             strExpr = strExpr.Insert(iIndex, "*");
                             iIndex++;
@@ -471,11 +471,12 @@ namespace WanderAnalysis.Analysis.Mask
                                 throw new Exception("BuildOneLineExpr Expression is wrong");
                             }
 
+                            // A numeric exponent may begin with a minus sign, as in "X^-0.48".
                             int iBehindIndex = iIndex + 1;
-                            if ('0' <= strExpr[iBehindIndex] && strExpr[iBehindIndex] <= '9')
+                            if (('0' <= strExpr[iBehindIndex] && strExpr[iBehindIndex] <= '9') || '-' == strExpr[iBehindIndex])
                             {
                                 bLoop = false;
-                                for (int s = iBehindIndex; s < strExpr.Length; s++)
+                                for (int s = iBehindIndex + 1; s < strExpr.Length; s++)
                                 {
                                     if ('0' > strExpr[s] || strExpr[s] > '9')
                                     {

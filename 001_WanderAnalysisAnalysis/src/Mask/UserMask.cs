@@ -10,8 +10,7 @@ namespace WanderAnalysis.Analysis.Mask
     public class UserMask:IMask
     {
         /// <summary>
-        /// Stays null when the rule text is null or empty. BuildUserMethod, the Get methods and
-        /// ToString all use it without a check.
+        /// Made for any rule text: null or empty text does not build, and its curves are -1.
         /// </summary>
         private BuildUserExpr _buildUserExpr;
         private string _strMethodRule;
@@ -20,8 +19,8 @@ namespace WanderAnalysis.Analysis.Mask
             if (!string.IsNullOrEmpty(strMethodRule))
             {
                 _strMethodRule = strMethodRule;
-                _buildUserExpr = new BuildUserExpr(_strMethodRule);
             }
+            _buildUserExpr = new BuildUserExpr(_strMethodRule);
         }
 
         public bool BuildUserMethod()
@@ -51,7 +50,7 @@ namespace WanderAnalysis.Analysis.Mask
                 {
                     minData = fMinMaxValue;
                 }
-                else if (maxData - fMinMaxValue < 0)
+                if (maxData - fMinMaxValue < 0)
                 {
                     maxData = fMinMaxValue;
                 }
@@ -66,7 +65,7 @@ namespace WanderAnalysis.Analysis.Mask
                     {
                         minData = fMinMaxValue;
                     }
-                    else if (maxData - fMinMaxValue < 0)
+                    if (maxData - fMinMaxValue < 0)
                     {
                         maxData = fMinMaxValue;
                     }
@@ -93,7 +92,7 @@ namespace WanderAnalysis.Analysis.Mask
                 {
                     minData = fMinMaxValue;
                 }
-                else if (maxData - fMinMaxValue < 0)
+                if (maxData - fMinMaxValue < 0)
                 {
                     maxData = fMinMaxValue;
                 }
@@ -108,7 +107,7 @@ namespace WanderAnalysis.Analysis.Mask
                     {
                         minData = fMinMaxValue;
                     }
-                    else if (maxData - fMinMaxValue < 0)
+                    if (maxData - fMinMaxValue < 0)
                     {
                         maxData = fMinMaxValue;
                     }
@@ -147,7 +146,7 @@ namespace WanderAnalysis.Analysis.Mask
                         {
                             minData = fValue;
                         }
-                        else if (maxData - fValue < 0)
+                        if (maxData - fValue < 0)
                         {
                             maxData = fValue;
                         }
@@ -186,7 +185,7 @@ namespace WanderAnalysis.Analysis.Mask
                         {
                             minData = fValue;
                         }
-                        else if (maxData - fValue < 0)
+                        if (maxData - fValue < 0)
                         {
                             maxData = fValue;
                         }
