@@ -203,6 +203,14 @@ namespace WanderAnalysis.Tests
             Assert.AreEqual(40.0, (double)Find<NumericUpDown>("numericUpDown_ResetEnd").Value, 0.2);
             Assert.AreEqual(10f, TieGraph.MinX, 0.2);
             Assert.AreEqual(40f, TieGraph.MaxX, 0.2);
+
+            // A range narrower than the sample spacing holds no sample: zooming leaves Y as it is.
+            SetRange(20.02m, 20.05m);
+            float minY = TieGraph.MinY;
+            float maxY = TieGraph.MaxY;
+            Click("imgBtn_MinusSign");
+            Assert.AreEqual(minY, TieGraph.MinY);
+            Assert.AreEqual(maxY, TieGraph.MaxY);
         }
 
         [Test]
