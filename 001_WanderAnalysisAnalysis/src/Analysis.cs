@@ -813,6 +813,12 @@ namespace WanderAnalysis.Analysis
                     // Partial results go out about once per second, whatever the speed of the
                     // workers.
                     Thread.Sleep(1000);
+                    // A stop that came during the sleep ends the run through the last pass above,
+                    // which waits for the window a worker is still handing on.
+                    if (_bIsStop)
+                    {
+                        continue;
+                    }
                     if (_bHasSecondary)//存在Secondary
                     {
                         // The run ends only when every computation has stopped and no undelivered

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
@@ -298,6 +299,60 @@ namespace WanderAnalysis.Tests
             List<PointF> joined = new List<PointF>(first.PrimaryMTIE);
             joined.AddRange(second.PrimaryMTIE);
             CollectionAssert.AreEqual(unbroken.PrimaryMTIE, joined);
+        }
+
+        [Test]
+        public void StopHandsOnTheWindowItsWorkerIsStillHandingOn()
+        {
+            Results.Set("HasSecondary", "0");
+            Run run = new Run();
+            SuspendAfter(run, 3, Ramp(4000000));
+
+            // The stop comes while the receive loop sleeps after a pass, and the next window has
+            // been computed and waits for the lock it is handed on under.
+            object mtieLock = run.Field("_objMTIE");
+            IList buffer = (IList)run.Field("_primaryMTIEData");
+            bool armed = false;
+            AutoResetEvent passed = new AutoResetEvent(false);
+            ManualResetEvent held = new ManualResetEvent(false);
+            run.Analysis.ReceiveData += delegate
+            {
+                if (armed)
+                {
+                    armed = false;
+                    passed.Set();
+                    held.WaitOne();
+                }
+            };
+            while (true)
+            {
+                // Once all is handed on, the receive loop sleeps a second, then waits while the
+                // run is suspended.
+                Assert.IsTrue(SpinWait.SpinUntil(() => run.MTIECount == run.Analysis.GetPrimaryStructData().MTIEIndex, 60000));
+                Thread.Sleep(1500);
+                armed = true;
+                held.Reset();
+                run.Analysis.Continue();
+                Assert.IsTrue(passed.WaitOne(60000));
+                Monitor.Enter(mtieLock);
+                double before = (double)run.Field("_dMtieMaxNum");
+                if (buffer.Count == 0)
+                {
+                    Assert.IsTrue(SpinWait.SpinUntil(() => (double)run.Field("_dMtieMaxNum") != before, 60000));
+                    break;
+                }
+                // A window came between the pass and the lock: suspended after the next, again.
+                run.Analysis.Suspend();
+                held.Set();
+                Monitor.Exit(mtieLock);
+            }
+            held.Set();
+            run.Analysis.Stop();
+            Thread.Sleep(1500);
+            Monitor.Exit(mtieLock);
+            run.WaitEnd();
+            Assert.IsTrue(SpinWait.SpinUntil(() => run.Field("_threadPrimaryMTIE") == null, 60000));
+            Assert.AreEqual(run.Analysis.GetPrimaryStructData().MTIEIndex, run.MTIECount);
         }
 
         [Test]
