@@ -172,16 +172,16 @@ namespace WanderAnalysis.Analysis
                     return false;
                 }
 
-                // The output length is the time span times the rate, clipped to the input from the
-                // start on. For example, 2 s to 12 s at 10 samples/s gives 100 slots.
-                _fPrimaryData = new float[(int)((float)(endTime - startTime) * sampling)];
-                if (_fPrimaryData.Length > fAllData.Length - (int)(startTime * sampling))
-                {
-                    _fPrimaryData = new float[fAllData.Length - (int)(startTime * sampling)];
-                }
                 // The first sample index in the full record. For example, startTime 2.5 s at 10
                 // samples/s gives 25.
                 int iStartAddress = (int)(startTime * sampling);
+                // The output length is the time span times the rate, clipped to the input from the
+                // start on. For example, 2 s to 12 s at 10 samples/s gives 100 slots.
+                _fPrimaryData = new float[(int)((float)(endTime - startTime) * sampling)];
+                if (_fPrimaryData.Length > fAllData.Length - iStartAddress)
+                {
+                    _fPrimaryData = new float[fAllData.Length - iStartAddress];
+                }
                 float minData = fAllData[iStartAddress];
                 float maxData = fAllData[iStartAddress];
                 //初始值为0

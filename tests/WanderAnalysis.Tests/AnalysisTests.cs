@@ -89,6 +89,21 @@ namespace WanderAnalysis.Tests
             }
         }
 
+        /// <summary>
+        /// The MTIE curve a fast run gives for count samples: a point at each window, then the
+        /// closing one at count - 2.
+        /// </summary>
+        private static List<PointF> FastMTIE(int[] windows, int count, Func<int, float> mtie)
+        {
+            List<PointF> curve = new List<PointF>();
+            foreach (int k in windows)
+            {
+                curve.Add(new PointF(k, mtie(k)));
+            }
+            curve.Add(new PointF(count - 2, mtie(count - 2)));
+            return curve;
+        }
+
         private static float[] Ramp(int count)
         {
             float[] data = new float[count];
@@ -161,15 +176,8 @@ namespace WanderAnalysis.Tests
             Assert.IsTrue(run.Analysis.StartFast(true, true, windows, windows, 0, 100, 1, 1, 0, Ramp(100), step, null, null));
             run.WaitEnd();
 
-            List<PointF> expectedMTIE = new List<PointF>();
-            List<PointF> expectedStep = new List<PointF>();
-            foreach (int k in windows)
-            {
-                expectedMTIE.Add(new PointF(k, k));
-                expectedStep.Add(new PointF(k, 10));
-            }
-            expectedMTIE.Add(new PointF(98, 98));
-            expectedStep.Add(new PointF(98, 10));
+            List<PointF> expectedMTIE = FastMTIE(windows, 100, k => k);
+            List<PointF> expectedStep = FastMTIE(windows, 100, k => 10);
             CollectionAssert.AreEqual(expectedMTIE, run.PrimaryMTIE);
             CollectionAssert.AreEqual(expectedStep, run.SecondaryMTIE);
 
@@ -375,13 +383,7 @@ namespace WanderAnalysis.Tests
                 Monitor.Exit(mtieLock);
             }
             run.WaitEnd();
-            List<PointF> expected = new List<PointF>();
-            foreach (int k in windows)
-            {
-                expected.Add(new PointF(k, k));
-            }
-            expected.Add(new PointF(98, 98));
-            CollectionAssert.AreEqual(expected, run.PrimaryMTIE);
+            CollectionAssert.AreEqual(FastMTIE(windows, 100, k => k), run.PrimaryMTIE);
         }
 
         [Test]
