@@ -627,7 +627,7 @@ namespace WanderAnalysis.Analysis
                     decimalsum += (decimal)(fAllData[iFrenBeginPosition + i - 1]) * ((((decimal)2) * i) / (decimalM1 - 1) - tempInv);
                 }
                 decimalsum = decimalsum * ((decimal)6) / (how_long * decimalM);
-                return (float)(float)decimalsum;
+                return (float)decimalsum;
             }
             catch
             {
@@ -1157,7 +1157,7 @@ namespace WanderAnalysis.Analysis
                         }
                         // Same TDEV estimator as the fast version, but each inner sum is
                         // recomputed from scratch, which costs O(n·t) per t.
-                        fTDev = Math.Sqrt((double)fSum / (6.0 * t * t * (n - 3 * t + 1)));
+                        fTDev = Math.Sqrt(fSum / (6.0 * t * t * (n - 3 * t + 1)));
                         if (_dTdevMinNum > fTDev)
                         {
                             _dTdevMinNum = fTDev;
@@ -1201,7 +1201,7 @@ namespace WanderAnalysis.Analysis
                             }
                             fSum += fAdd * fAdd;
                         }
-                        fTDev = Math.Sqrt((double)fSum / (6.0 * t * t * (n - 3 * t + 1)));
+                        fTDev = Math.Sqrt(fSum / (6.0 * t * t * (n - 3 * t + 1)));
                         if (_dTdevMinNum > fTDev)
                         {
                             _dTdevMinNum = fTDev;
@@ -1964,7 +1964,7 @@ namespace WanderAnalysis.Analysis
                         // TDEV² is the sum of squared second-difference sums divided by 6·t²·(n -
                         // 3t + 1), where n - 3t + 1 is the number of start positions. Example: n =
                         // 10 and t = 2 gives 5 positions and a divisor of 6·4·5 = 120.
-                        fTDev = (float)Math.Sqrt((double)fSum / (6.0 * t * t * iEnd));
+                        fTDev = (float)Math.Sqrt(fSum / (6.0 * t * t * iEnd));
                         if (_dTdevMinNum > fTDev)
                         {
                             _dTdevMinNum = fTDev;
@@ -2052,7 +2052,7 @@ namespace WanderAnalysis.Analysis
                             fSum += fAdd * fAdd;
                         }
 
-                        fTDev = (float)Math.Sqrt((double)fSum / (6.0 * t * t * iEnd));
+                        fTDev = (float)Math.Sqrt(fSum / (6.0 * t * t * iEnd));
                         if (_dTdevMinNum > fTDev)
                         {
                             _dTdevMinNum = fTDev;

@@ -45,7 +45,7 @@ namespace WanderAnalysis.Analysis.Mask
             // below covers the final point.
             for (float f = start; f < stop; f += step)
             {
-                fMinMaxValue = (float)_buildUserExpr.GetDataMTIE((double)f);
+                fMinMaxValue = (float)_buildUserExpr.GetDataMTIE(f);
                 if (fMinMaxValue - minData < 0)
                 {
                     minData = fMinMaxValue;
@@ -60,7 +60,7 @@ namespace WanderAnalysis.Analysis.Mask
             {
                 if (tempList[tempList.Count - 1].X != stop)
                 {
-                    fMinMaxValue = (float)_buildUserExpr.GetDataMTIE((double)stop);
+                    fMinMaxValue = (float)_buildUserExpr.GetDataMTIE(stop);
                     if (fMinMaxValue - minData < 0)
                     {
                         minData = fMinMaxValue;
@@ -87,7 +87,7 @@ namespace WanderAnalysis.Analysis.Mask
             float fMinMaxValue = 0;
             for (float f = start; f < stop; f += step)
             {
-                fMinMaxValue = (float)_buildUserExpr.GetDataTDEV((double)f);
+                fMinMaxValue = (float)_buildUserExpr.GetDataTDEV(f);
                 if (fMinMaxValue - minData < 0)
                 {
                     minData = fMinMaxValue;
@@ -102,7 +102,7 @@ namespace WanderAnalysis.Analysis.Mask
             {
                 if (tempList[tempList.Count - 1].X != stop)
                 {
-                    fMinMaxValue = (float)_buildUserExpr.GetDataTDEV((double)stop);
+                    fMinMaxValue = (float)_buildUserExpr.GetDataTDEV(stop);
                     if (fMinMaxValue - minData < 0)
                     {
                         minData = fMinMaxValue;
@@ -132,11 +132,9 @@ namespace WanderAnalysis.Analysis.Mask
             if (xValues != null)
             {
                 float fValue = 0;
-                float xvalue = 0;
                 foreach (float f in xValues)
                 {
-                    xvalue = (float)f;
-                    fValue = (float)_buildUserExpr.GetDataMTIE(xvalue);
+                    fValue = (float)_buildUserExpr.GetDataMTIE(f);
                     // Values of -1 or less, and 0, are left out of min and max. -1 is what the
                     // generated method returns for an X outside every interval.
                     if (fValue > 0)
@@ -151,7 +149,7 @@ namespace WanderAnalysis.Analysis.Mask
                             maxData = fValue;
                         }
                     }
-                    tempPoint.Add(new PointF(xvalue, fValue));
+                    tempPoint.Add(new PointF(f, fValue));
                 }
             }
             return tempPoint.ToArray();
@@ -173,11 +171,9 @@ namespace WanderAnalysis.Analysis.Mask
             if (xValues != null)
             {
                 float fValue = 0;
-                float xvalue = 0;
                 foreach (float f in xValues)
                 {
-                    xvalue = (float)f;
-                    fValue = (float)_buildUserExpr.GetDataTDEV(xvalue);
+                    fValue = (float)_buildUserExpr.GetDataTDEV(f);
                     if (fValue > 0)
                     {
                         //-1代表结束
@@ -190,7 +186,7 @@ namespace WanderAnalysis.Analysis.Mask
                             maxData = fValue;
                         }
                     }
-                    tempPoint.Add(new PointF(xvalue, fValue));
+                    tempPoint.Add(new PointF(f, fValue));
                 }
             }
             return tempPoint.ToArray();
